@@ -1,0 +1,9 @@
+namespace Talratix.SecsToTool.Common.Interfaces
+{
+    internal class IEquipment
+    {
+        public IEquipment()
+        {
+        }
+    }
+}
