@@ -135,8 +135,8 @@ namespace Talratix.SecsToTool.Application
 			HsmsConnectionMode connectionMode = hsmsData.connectionMode;
 			// Any mode other than active is treated as passive. Any protocol other than hsms
 			// selects SECS-I, but the HSMS block is still passed in.
-			SECsConnectionMode connMode = connectionMode == HsmsConnectionMode.active? SECsConnectionMode.ACTIVE : SECsConnectionMode.PASSIVE;
-			SECsPortType portType = protocol == GemConnectionType.hsms? SECsPortType.HSMS : SECsPortType.SECSI;
+			SECsConnectionMode connMode = connectionMode == HsmsConnectionMode.Active? SECsConnectionMode.Active : SECsConnectionMode.Passive;
+			SECsPortType portType = protocol == GemConnectionType.Hsms? SECsPortType.HSMS : SECsPortType.RS232;
 
 			SECsHSMS hsms = new SECsHSMS();
 			hsms.LinkTest = hsmsData.linktestInterval;
@@ -412,7 +412,7 @@ namespace Talratix.SecsToTool.Application
             // The Y2K form is yyyyMMddHHmmss followed by "00", which is 16 characters. The other
             // form is yyMMddHHmmss, which is 12 characters. Each part reads DateTime.Now
             // separately, in local time.
-            if (EquipmentModel.Clock.timeFormat == TimeFormatType.Y2K)
+            if (EquipmentModel.Clock.timeFormat == TimeFormatType.yyyymmddhhmmsscc)
             {
                 timeBuilder.Append(DateTime.Now.ToString("yyyy"));
                 timeBuilder.Append(DateTime.Now.ToString("MM"));
@@ -471,7 +471,7 @@ namespace Talratix.SecsToTool.Application
             secItem["Ln"].Format = SECsFormat.LIST;
 
             secItem["Ln"].Add("PPID");
-            secItem["Ln"]["PPID"].Format = this.EquipmentModel.SecsItemFormats.ppid;
+            secItem["Ln"]["PPID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ppid;
             secItem["Ln"]["PPID"].Value = ppid;
 
             secItem["Ln"].Add("PPBODY");
@@ -492,11 +492,11 @@ namespace Talratix.SecsToTool.Application
             secItem["Ln"].Format = SECsFormat.LIST;
 
             secItem["Ln"].Add("PPID");
-            secItem["Ln"]["PPID"].Format = this.EquipmentModel.SecsItemFormats.ppid;
+            secItem["Ln"]["PPID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ppid;
             secItem["Ln"]["PPID"].Value = ppid;
 
             secItem["Ln"].Add("PPBODY");
-            secItem["Ln"]["PPBODY"].Format = this.EquipmentModel.SecsItemFormats.ppbody;
+            secItem["Ln"]["PPBODY"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ppbody;
             secItem["Ln"]["PPBODY"].Value = ppbody;
 
             ProcessOutStream(transaction);
@@ -508,7 +508,7 @@ namespace Talratix.SecsToTool.Application
 
             SECsItem secItem = transaction.Primary.DataItem;
             secItem.Add("PPID");
-            secItem["PPID"].Format = this.EquipmentModel.SecsItemFormats.ppid;
+            secItem["PPID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ppid;
             secItem["PPID"].Value = ppid;
 
             ProcessOutStream(transaction);
@@ -612,7 +612,7 @@ namespace Talratix.SecsToTool.Application
             {
                 if (EquipmentModel.EquipmentConstants[i].logicalName == logicalName)
                 {
-                    valueType = EquipmentModel.EquipmentConstants[i].valueType;
+                    valueType = (SECsFormat)EquipmentModel.EquipmentConstants[i].valueType;
                     return EquipmentModel.EquipmentConstants[i].id;
                 }
             }

@@ -218,7 +218,7 @@ namespace Talratix.SecsToTool.Application
 			for(int i = 0 ; i < this.EquipmentModel.StatusVariables.Count ; i++)
 			{
 				refItem[0].Add();
-				refItem[0][i].Format = this.EquipmentModel.SecsItemFormats.svid;
+				refItem[0][i].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.svid;
 				refItem[0][i].Name =  this.EquipmentModel.StatusVariables[i].logicalName;
 				refItem[0][i].Value = this.EquipmentModel.StatusVariables[i].id;
 			}
@@ -244,7 +244,7 @@ namespace Talratix.SecsToTool.Application
 			for(int i = 0 ; i < svList.Count ; i++)
 			{
 				refItem[0].Add();
-				refItem[0][i].Format = this.EquipmentModel.SecsItemFormats.svid;
+				refItem[0][i].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.svid;
 				// GetSvIdByLogicalName returns -1 for an unknown name. The throw comes before
 				// ProcessOutStream, so nothing is sent, including names already processed.
 				svId = GetSvIdByLogicalName(svList[i].Name);
@@ -270,7 +270,7 @@ namespace Talratix.SecsToTool.Application
 			for(int i = 0 ; i < this.EquipmentModel.StatusVariables.Count ; i++)
 			{
 				refItem[0].Add();
-				refItem[0][i].Format = this.EquipmentModel.SecsItemFormats.svid;
+				refItem[0][i].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.svid;
 				refItem[0][i].Name =  this.EquipmentModel.StatusVariables[i].logicalName;
 				refItem[0][i].Value = this.EquipmentModel.StatusVariables[i].id;
 			}
@@ -294,7 +294,7 @@ namespace Talratix.SecsToTool.Application
 			for(int i = 0 ; i < svList.Count ; i++)
 			{
 				refItem[0].Add();
-				refItem[0][i].Format = this.EquipmentModel.SecsItemFormats.svid;
+				refItem[0][i].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.svid;
 				// An unknown name returns -1 and throws before anything is sent.
 				svId = GetSvIdByLogicalName(svList[i].Name);
 				refItem[0][i].Name =  svList[i].Name;
@@ -445,7 +445,7 @@ namespace Talratix.SecsToTool.Application
 					}
 					eventArg.DataItem["Ln"].Add("Ln");
 					eventArg.DataItem["Ln"][i].Add("SVID");
-					eventArg.DataItem["Ln"][i]["SVID"].Format = this.EquipmentModel.SecsItemFormats.svid;
+					eventArg.DataItem["Ln"][i]["SVID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.svid;
 					eventArg.DataItem["Ln"][i]["SVID"].Value = transaction.Secondary.DataItem[0][i][0].Value;
 					eventArg.DataItem["Ln"][i].Add("SVNAME");
 					eventArg.DataItem["Ln"][i]["SVNAME"].Format = transaction.Secondary.DataItem[0][i][1].Format;
@@ -588,7 +588,7 @@ namespace Talratix.SecsToTool.Application
 			for(int i = 0 ; i < this.EquipmentModel.EquipmentConstants.Count ; i++)
 			{
 				refItem[0].Add();
-				refItem[0][i].Format = this.EquipmentModel.SecsItemFormats.ecid;
+				refItem[0][i].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ecid;
 				refItem[0][i].Name =  this.EquipmentModel.EquipmentConstants[i].logicalName;
 				refItem[0][i].Value = this.EquipmentModel.EquipmentConstants[i].id;
 			}
@@ -613,7 +613,7 @@ namespace Talratix.SecsToTool.Application
 			for(int i = 0 ; i < ecList.Count ; i++)
 			{
 				refItem[0].Add();
-				refItem[0][i].Format = this.EquipmentModel.SecsItemFormats.ecid;
+				refItem[0][i].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ecid;
 				// An unknown constant returns -1 and throws before anything is sent.
 				ecId = GetEcIdByLogicalName(ecList[i].Name, out format);
 				refItem[0][i].Name =  ecList[i].Name;
@@ -642,7 +642,7 @@ namespace Talratix.SecsToTool.Application
 			// from the model for that constant, not from the caller's item.
 			for(int i = 0 ; i < ecList.Count ; i++)
 			{
-				SECsFormat format = SecsItemDictionary.ecid;
+				SECsFormat format = (SECsFormat)SecsItemDictionary.ecid;
 				refItem[0].Add();
 				refItem[0][i].Format = SECsFormat.List;
 				refItem[0][i].Add();
@@ -677,7 +677,7 @@ namespace Talratix.SecsToTool.Application
 			transaction.Name = "Remote Command Send";
 			SECsItem refItem = transaction.Primary.DataItem;
 			refItem.Add();
-			refItem[0].Format = SecsItemDictionary.rcmd;
+			refItem[0].Format = (SECsFormat)SecsItemDictionary.rcmd;
 			refItem[0].Value = GetRcmdIdByLogicalName(commandName);
 			refItem[0].Tag = commandName;
 			base.ProcessOutStream(transaction);
@@ -697,7 +697,7 @@ namespace Talratix.SecsToTool.Application
 			for(int i = 0 ; i < this.EquipmentModel.EquipmentConstants.Count ; i++)
 			{
 				refItem[0].Add();
-				refItem[0][i].Format = this.EquipmentModel.SecsItemFormats.ecid;
+				refItem[0][i].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ecid;
 				refItem[0][i].Name =  this.EquipmentModel.EquipmentConstants[i].logicalName;
 				refItem[0][i].Value = this.EquipmentModel.EquipmentConstants[i].id;
 			}
@@ -722,7 +722,7 @@ namespace Talratix.SecsToTool.Application
 			for(int i = 0 ; i < ecNameList.Count ; i++)
 			{
 				refItem[0].Add();
-				refItem[0][i].Format = this.EquipmentModel.SecsItemFormats.ecid;
+				refItem[0][i].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ecid;
 				// An unknown constant returns -1 and throws before anything is sent.
 				ecId = GetEcIdByLogicalName(ecNameList[i].Name, out format);
 				refItem[0][i].Name =  ecNameList[i].Name;
@@ -748,7 +748,7 @@ namespace Talratix.SecsToTool.Application
 			// A12 selects the 16-character form yyyyMMddHHmmss followed by "00" for hundredths.
 			// Any other setting gives the 12-character form yyMMddHHmmss. HH is the 24-hour clock
 			// in both forms.
-			if(this.EquipmentModel.Clock.timeFormat == TimeFormatType.A12)
+			if(this.EquipmentModel.Clock.timeFormat == TimeFormatType.yyyymmddhhmmsscc)
 			{
 				dateTime.Append(DateTime.Now.ToString("yyyy"));
 				dateTime.Append(DateTime.Now.ToString("MM"));
@@ -783,7 +783,7 @@ namespace Talratix.SecsToTool.Application
 			refItem.Add("TIME");
 			refItem["TIME"].Format = SECsFormat.ASCII;
 			StringBuilder dateTimeString = new StringBuilder();
-			if(this.EquipmentModel.Clock.timeFormat == TimeFormatType.A12)
+			if(this.EquipmentModel.Clock.timeFormat == TimeFormatType.yyyymmddhhmmsscc)
 			{
 				
 				dateTimeString.Append(dateTime.ToString("yyyy"));
@@ -818,7 +818,7 @@ namespace Talratix.SecsToTool.Application
 			SECsTransaction transaction = CreateTransaction(true,2,33);
 			// An empty report list under DATAID asks the equipment to delete all report
 			// definitions.
-			if(defineReportType == DefineReportType.DeleteAll)
+			if(defineReportType == DefineReportType.DeleteReports)
 			{
 				//Delete all reports
 				transaction.Name = "Delete All Reports";
@@ -826,7 +826,7 @@ namespace Talratix.SecsToTool.Application
 				refItem.Add();
 				refItem[0].Format = SECsFormat.List;
 				refItem[0].Add("DATAID");
-				refItem[0]["DATAID"].Format = this.EquipmentModel.SecsItemFormats.dataid;
+				refItem[0]["DATAID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.dataid;
 				refItem[0]["DATAID"].Value = this.GetDataId();
 				refItem[0].Add("Ln");
 				refItem[0]["Ln"].Format = SECsFormat.List;
@@ -839,7 +839,7 @@ namespace Talratix.SecsToTool.Application
 				refItem.Add();
 				refItem[0].Format = SECsFormat.List;
 				refItem[0].Add("DATAID");
-				refItem[0]["DATAID"].Format = this.EquipmentModel.SecsItemFormats.dataid;
+				refItem[0]["DATAID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.dataid;
 				refItem[0]["DATAID"].Value = this.GetDataId();
 				refItem[0].Add("Ln");
 				refItem[0]["Ln"].Format = SECsFormat.List;
@@ -852,7 +852,7 @@ namespace Talratix.SecsToTool.Application
 					refItem[0]["Ln"][i].Format = SECsFormat.List;
 					itemName = "RPTID" + i.ToString();
 					refItem[0]["Ln"][i].Add(itemName);
-					refItem[0]["Ln"][i][0].Format = this.EquipmentModel.SecsItemFormats.rptid;
+					refItem[0]["Ln"][i][0].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.rptid;
 					refItem[0]["Ln"][i][0].Value = this.EquipmentModel.DataCollections.RPTIDs[i].id;
 					refItem[0]["Ln"][i].Add();
 					refItem[0]["Ln"][i][1].Format = SECsFormat.List;
@@ -861,11 +861,11 @@ namespace Talratix.SecsToTool.Application
 						ReportVariable varRefType = this.EquipmentModel.DataCollections.RPTIDs[i].ReportVariableCollection[j];
 						refItem[0]["Ln"][i][1].Add();
 						if(varRefType.varType == SecsVariableType.StatusVariable)
-							refItem[0]["Ln"][i][1][j].Format = this.EquipmentModel.SecsItemFormats.svid;
+							refItem[0]["Ln"][i][1][j].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.svid;
 						else if(varRefType.varType == SecsVariableType.EquipmentConstant)
-							refItem[0]["Ln"][i][1][j].Format = this.EquipmentModel.SecsItemFormats.ecid;
+							refItem[0]["Ln"][i][1][j].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ecid;
 						else
-							refItem[0]["Ln"][i][1][j].Format = this.EquipmentModel.SecsItemFormats.ddid;
+							refItem[0]["Ln"][i][1][j].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ddid;
 						refItem[0]["Ln"][i][1][j].Value = varRefType.id.ToString();
 					}
 				}
@@ -882,7 +882,7 @@ namespace Talratix.SecsToTool.Application
         {
 			int i;
 			SECsTransaction transaction = CreateTransaction(true,2,35);
-			if(linkEventReportType == LinkEventReportType.UnLink)
+			if(linkEventReportType == LinkEventReportType.UnlinkEventReports)
 			{
 				//Unlink an event report
 				transaction.Name = "Unlink Event Report";
@@ -890,7 +890,7 @@ namespace Talratix.SecsToTool.Application
 				refItem.Add();
 				refItem[0].Format = SECsFormat.List;
 				refItem[0].Add("DATAID");
-				refItem[0]["DATAID"].Format = this.EquipmentModel.SecsItemFormats.dataid;
+				refItem[0]["DATAID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.dataid;
 				refItem[0]["DATAID"].Value = this.GetDataId();
 				refItem[0].Add("Ln");
 				refItem[0]["Ln"].Format = SECsFormat.List;
@@ -901,7 +901,7 @@ namespace Talratix.SecsToTool.Application
 					refItem[0]["Ln"].Add();
 					refItem[0]["Ln"][i].Format = SECsFormat.List;
 					refItem[0]["Ln"][i].Add("CEID" + i.ToString());
-					refItem[0]["Ln"][i][0].Format = this.EquipmentModel.SecsItemFormats.ceid;
+					refItem[0]["Ln"][i][0].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ceid;
 					refItem[0]["Ln"][i][0].Value = this.EquipmentModel.DataCollections.CEIDs[i].id;
 					refItem[0]["Ln"][i].Add();
 					refItem[0]["Ln"][i][1].Format = SECsFormat.List;
@@ -915,7 +915,7 @@ namespace Talratix.SecsToTool.Application
 				refItem.Add();
 				refItem[0].Format = SECsFormat.List;
 				refItem[0].Add("DATAID");
-				refItem[0]["DATAID"].Format = this.EquipmentModel.SecsItemFormats.dataid;
+				refItem[0]["DATAID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.dataid;
 				refItem[0]["DATAID"].Value = this.GetDataId();
 				refItem[0].Add("Ln");
 				refItem[0]["Ln"].Format = SECsFormat.List;
@@ -924,7 +924,7 @@ namespace Talratix.SecsToTool.Application
 					refItem[0]["Ln"].Add();
 					refItem[0]["Ln"][i].Format = SECsFormat.List;
 					refItem[0]["Ln"][i].Add("CEID" + i.ToString());
-					refItem[0]["Ln"][i][0].Format = this.EquipmentModel.SecsItemFormats.ceid;
+					refItem[0]["Ln"][i][0].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ceid;
 					refItem[0]["Ln"][i][0].Value = this.EquipmentModel.DataCollections.CEIDs[i].id;
 					refItem[0]["Ln"][i].Add();
 					refItem[0]["Ln"][i][1].Format = SECsFormat.List;
@@ -933,7 +933,7 @@ namespace Talratix.SecsToTool.Application
 					{
 						RPTIDType rptidRefType = this.EquipmentModel.DataCollections.CEIDs[i].RPTIDCollection[j];
 						refItem[0]["Ln"][i][1].Add();
-						refItem[0]["Ln"][i][1][j].Format = this.EquipmentModel.SecsItemFormats.rptid;
+						refItem[0]["Ln"][i][1][j].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.rptid;
 						refItem[0]["Ln"][i][1][j].Value = rptidRefType.id;
 					}
 				}
@@ -1002,7 +1002,7 @@ namespace Talratix.SecsToTool.Application
 			for(int i = 0 ; i < eventList.Count ; i++)
 			{
 				refItem["Ln"]["Ln"].Add();
-				refItem["Ln"]["Ln"][i].Format = this.EquipmentModel.SecsItemFormats.ceid;
+				refItem["Ln"]["Ln"][i].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ceid;
 				ceiField = GetCeIdByLogicalName(eventList[i].Name);
 				refItem["Ln"]["Ln"][i].Name = eventList[i].Name;
 				refItem["Ln"]["Ln"][i].Value = ceiField.ToString();
@@ -1029,7 +1029,7 @@ namespace Talratix.SecsToTool.Application
 			refItem.Add("Ln");
 			refItem[0].Format = SECsFormat.List;
 			refItem[0].Add("RCMD");
-			refItem[0][0].Format = this.EquipmentModel.SecsItemFormats.rcmd;
+			refItem[0][0].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.rcmd;
 			refItem[0][0].Value = rcmdId;
 			refItem[0][0].Tag = commandName;
 			refItem[0].Add("Ln");
@@ -1043,7 +1043,7 @@ namespace Talratix.SecsToTool.Application
 				refItem[0][1].Add("Ln");
 				refItem[0][1][j].Format = SECsFormat.List;
 				refItem[0][1][j].Add("CPNAME");
-				refItem[0][1][j][0].Format = this.EquipmentModel.SecsItemFormats.cpname;
+				refItem[0][1][j][0].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.cpname;
 				refItem[0][1][j][0].Tag = commandParameters[j].Name;
 				refItem[0][1][j][0].Value = commandParameters[j].Tag;
 				refItem[0][1][j].Add("CPVAL");
@@ -1143,7 +1143,7 @@ namespace Talratix.SecsToTool.Application
 					}
 					eventArg.DataItem["Ln"].Add("Ln");
 					eventArg.DataItem["Ln"][i].Add("ECID");
-					eventArg.DataItem["Ln"][i]["ECID"].Format = this.EquipmentModel.SecsItemFormats.ecid;
+					eventArg.DataItem["Ln"][i]["ECID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ecid;
 					eventArg.DataItem["Ln"][i]["ECID"].Value = transaction.Secondary.DataItem[0][i][0].Value;//reading ECID attribute in S2F30
 					eventArg.DataItem["Ln"][i].Add("ECNAME");
 					eventArg.DataItem["Ln"][i]["ECNAME"].Format = transaction.Secondary.DataItem[0][i][1].Format;
@@ -1328,7 +1328,7 @@ namespace Talratix.SecsToTool.Application
 			// ALID is left without a value. Under the standard, a zero-length ALID addresses all
 			// alarms.
 			refItem[0].Add("ALID");
-			refItem[0]["ALID"].Format = this.EquipmentModel.SecsItemFormats.alid;
+			refItem[0]["ALID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.alid;
 			base.ProcessOutStream(transaction);
 		}
 
@@ -1362,7 +1362,7 @@ namespace Talratix.SecsToTool.Application
 			refItem[0]["ALED"].Format = SECsFormat.Binary;
 			refItem[0]["ALED"].Value = alac;
 			refItem[0].Add("ALID");
-			refItem[0]["ALID"].Format = this.EquipmentModel.SecsItemFormats.alid;
+			refItem[0]["ALID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.alid;
 			refItem[0]["ALID"].Value = alarmExist;
 			base.ProcessOutStream(transaction);
 		}
@@ -1396,7 +1396,7 @@ namespace Talratix.SecsToTool.Application
 				if(alarmExist == string.Empty)
 					throw new SECsHostException("Requested alarm is not defined in the model! Thread is aborted");
 				refItem.Add();
-				refItem[i].Format = this.EquipmentModel.SecsItemFormats.alid;
+				refItem[i].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.alid;
 				refItem[i].Name =  alList[i].Name;
 				refItem[i].Value = alarmExist;
 			}
@@ -1477,7 +1477,7 @@ namespace Talratix.SecsToTool.Application
 				eventArg.DataItem["Ln"]["ALCD"].Format = SECsFormat.ASCII;
 				eventArg.DataItem["Ln"]["ALCD"].Value = alCat;
 				eventArg.DataItem["Ln"].Add("ALID");
-				eventArg.DataItem["Ln"]["ALID"].Format = this.EquipmentModel.SecsItemFormats.alid;
+				eventArg.DataItem["Ln"]["ALID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.alid;
 				eventArg.DataItem["Ln"]["ALID"].Value = alarm.logicalName;
 				eventArg.DataItem["Ln"].Add("ALTX");
 				eventArg.DataItem["Ln"]["ALTX"].Format = SECsFormat.ASCII;
@@ -1581,7 +1581,7 @@ namespace Talratix.SecsToTool.Application
 				eventArg.DataItem["Ln"][i]["ALCDESC"].Format = SECsFormat.ASCII;
 				eventArg.DataItem["Ln"][i]["ALCDESC"].Value = alCat;
 				eventArg.DataItem["Ln"][i].Add("ALID");
-				eventArg.DataItem["Ln"][i]["ALID"].Format = this.EquipmentModel.SecsItemFormats.alid;
+				eventArg.DataItem["Ln"][i]["ALID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.alid;
 				eventArg.DataItem["Ln"][i]["ALID"].Value = transaction.Secondary.DataItem[0][i][1].Value;
 				eventArg.DataItem["Ln"][i].Add("ALTX");
 				eventArg.DataItem["Ln"][i]["ALTX"].Format = SECsFormat.ASCII;
@@ -1636,7 +1636,7 @@ namespace Talratix.SecsToTool.Application
 				eventArg.DataItem["Ln"][i]["ALCDESC"].Format = SECsFormat.ASCII;
 				eventArg.DataItem["Ln"][i]["ALCDESC"].Value = alCat;
 				eventArg.DataItem["Ln"][i].Add("ALID");
-				eventArg.DataItem["Ln"][i]["ALID"].Format = this.EquipmentModel.SecsItemFormats.alid;
+				eventArg.DataItem["Ln"][i]["ALID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.alid;
 				eventArg.DataItem["Ln"][i]["ALID"].Value = transaction.Secondary.DataItem[0][i][1].Value;
 				eventArg.DataItem["Ln"][i].Add("ALTX");
 				eventArg.DataItem["Ln"][i]["ALTX"].Format = SECsFormat.ASCII;
@@ -1661,7 +1661,7 @@ namespace Talratix.SecsToTool.Application
 				throw new SECsHostException("Requested event: " + eventName + " is not defined in the model! Thread aborted");
 			SECsItem refItem = transaction.Primary.DataItem;
 			refItem.Add("CEID");
-			refItem["CEID"].Format = this.EquipmentModel.SecsItemFormats.ceid;
+			refItem["CEID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ceid;
 			refItem["CEID"].Value = eventId;
 			base.ProcessOutStream(transaction);
 		}
@@ -1754,7 +1754,7 @@ namespace Talratix.SecsToTool.Application
 			for(int i = 0 ; i <  ppList.Count ; i++)
 			{
 				refItem["Ln"].Add(ppList[i].Name);
-				refItem["Ln"][i].Format = this.EquipmentModel.SecsItemFormats.ppid;
+				refItem["Ln"][i].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ppid;
 				refItem["Ln"][i].Value = ppList[i].Name;
 			}
 			base.ProcessOutStream(transaction);
@@ -1895,7 +1895,7 @@ namespace Talratix.SecsToTool.Application
 						CommandParameter cp = this.EquipmentModel.RemoteCommand.S2F41[i].CommandParameterCollection[j];
 						cpList.Add(cp.logicalName);
 						cpList[j].Tag = cp.name;
-						cpList[j].Format = cp.parameterType;
+						cpList[j].Format = (SECsFormat)cp.parameterType;
 					}
 					return cpList;
 				}
@@ -1929,9 +1929,9 @@ namespace Talratix.SecsToTool.Application
 				eventArg.DataItem.Add("Ln");
 				eventArg.DataItem["Ln"].Format = SECsFormat.List;
 				eventArg.DataItem["Ln"].Add("DATAID");
-				eventArg.DataItem["Ln"]["DATAID"].Format = this.EquipmentModel.SecsItemFormats.dataid;
+				eventArg.DataItem["Ln"]["DATAID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.dataid;
 				eventArg.DataItem["Ln"].Add("CEID");
-				eventArg.DataItem["Ln"]["CEID"].Format = this.EquipmentModel.SecsItemFormats.ceid;
+				eventArg.DataItem["Ln"]["CEID"].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.ceid;
 				eventArg.DataItem["Ln"]["CEID"].Value = ceiRefType.logicalName;
 				eventArg.DataItem["Ln"].Add("Ln");
 				eventArg.DataItem["Ln"]["Ln"].Format = SECsFormat.List;
@@ -1940,7 +1940,7 @@ namespace Talratix.SecsToTool.Application
 					eventArg.DataItem["Ln"]["Ln"].Add("Ln");
 					eventArg.DataItem["Ln"]["Ln"][j].Format = SECsFormat.List;
 					eventArg.DataItem["Ln"]["Ln"][j].Add("RPTID");
-					eventArg.DataItem["Ln"]["Ln"][j][0].Format = this.EquipmentModel.SecsItemFormats.rptid;
+					eventArg.DataItem["Ln"]["Ln"][j][0].Format = (SECsFormat)this.EquipmentModel.SecsItemFormats.rptid;
 					RPTIDType rptidRefType = ceiRefType.RPTIDCollection[j];
 					eventArg.DataItem["Ln"]["Ln"][j][0].Value = rptidRefType.logicalName;
 					eventArg.DataItem["Ln"]["Ln"][j][0].Tag = rptidRefType.id;
