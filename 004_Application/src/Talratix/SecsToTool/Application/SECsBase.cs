@@ -409,7 +409,7 @@ namespace Talratix.SecsToTool.Application
 
             StringBuilder timeBuilder = new StringBuilder();
 
-            // The Y2K form is yyyyMMddHHmmss followed by "00", which is 16 characters. The other
+            // The yyyymmddhhmmsscc form is yyyyMMddHHmmss followed by "00", which is 16 characters. The other
             // form is yyMMddHHmmss, which is 12 characters. Each part reads DateTime.Now
             // separately, in local time.
             if (EquipmentModel.Clock.timeFormat == TimeFormatType.yyyymmddhhmmsscc)

@@ -745,7 +745,7 @@ namespace Talratix.SecsToTool.Application
 			refItem.Add("TIME");
 			refItem["TIME"].Format = SECsFormat.ASCII;
 			StringBuilder dateTime = new StringBuilder();
-			// A12 selects the 16-character form yyyyMMddHHmmss followed by "00" for hundredths.
+			// yyyymmddhhmmsscc selects the 16-character form yyyyMMddHHmmss followed by "00" for hundredths.
 			// Any other setting gives the 12-character form yyMMddHHmmss. HH is the 24-hour clock
 			// in both forms.
 			if(this.EquipmentModel.Clock.timeFormat == TimeFormatType.yyyymmddhhmmsscc)
@@ -1020,7 +1020,7 @@ namespace Talratix.SecsToTool.Application
 		/// <param name="commandParameters">Remote command parameters</param>
 		public void HostCommand(string commandName, SECsItem commandParameters)
 		{
-			if(CheckHostCommandExist(commandName))
+			if(!CheckHostCommandExist(commandName))
 				throw new SECsHostException("Host command: " + " does not exist in the tool model. Thread is aborted");
 			SECsTransaction transaction = CreateTransaction(true,2,41);
 			string rcmdId = GetHcmdIdByLogicalName(commandName);
@@ -1861,7 +1861,7 @@ namespace Talratix.SecsToTool.Application
 		{
 			for(int i = 0 ; i < this.EquipmentModel.RemoteCommand.S2F41.Count ; i++)
 			{
-				if(this.EquipmentModel.RemoteCommand.S2F41[i].name == commandName)
+				if(this.EquipmentModel.RemoteCommand.S2F41[i].logicalName == commandName)
 					return true;
 			}
 			return false;

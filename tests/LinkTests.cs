@@ -1,0 +1,280 @@
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using System.Xml;
+using Talratix.SecsToTool.Application;
+using Talratix.SecsToTool.Common;
+using Talratix.Stubs;
+using Xunit;
+using static Talratix.SecsToTool.Tests.Support;
+
+namespace Talratix.SecsToTool.Tests
+{
+    /// <summary>
+    /// Job 2: the HSMS link, against the equipment stand-in on loopback.
+    /// </summary>
+    public class LinkTests
+    {
+        [Fact]
+        public void ConnectSelectsAndDisconnectSeparates()
+        {
+            Link link = new Link("");
+            Assert.Equal(new string[] { "Select.req", "Linktest.req" }, link.Equipment.Received.ToArray());
+
+            link.Host.Disconnect();
+
+            WaitUntil(delegate { return link.Primary(PrimaryEventType.Disconnected) != null; }, "Disconnected");
+            WaitUntil(delegate { return link.Equipment.Received.Contains("Separate.req"); }, "Separate.req");
+            link.Equipment.Stop();
+        }
+
+        [Fact]
+        public void TheLinkIsTestedAgainEachInterval()
+        {
+            using (Link link = new Link("", delegate(XmlDocument d) { Set(d, "HSMS", "linktestInterval", "1"); }, true))
+            {
+                WaitUntil(delegate { return link.Equipment.Received.FindAll(delegate(string m) { return m == "Linktest.req"; }).Count >= 3; }, "three link tests");
+            }
+        }
+
+        [Fact]
+        public void ConnectRetriesAfterT5WhileTheEquipmentIsAway()
+        {
+            using (Link link = new Link("", null, false))
+            {
+                link.Host.Connect();
+                Thread.Sleep(1500);
+                Assert.Null(link.Primary(PrimaryEventType.Connected));
+
+                link.Equipment.Start();
+
+                WaitUntil(delegate { return link.Primary(PrimaryEventType.Connected) != null; }, "Connected");
+            }
+        }
+
+        [Fact]
+        public void PassiveModeListensOnTheLocalPort()
+        {
+            int port = FreePort();
+            SECsFactory.CreateInstance().Initialize(ModelFile(delegate(XmlDocument d)
+            {
+                Set(d, "HSMS", "connectionMode", "Passive");
+                Set(d, "HSMS", "localPortNumber", port.ToString());
+            }));
+
+            using (TcpClient client = new TcpClient())
+            {
+                client.Connect("127.0.0.1", port);
+                Assert.True(client.Connected);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Job 3: the stream 1 requests and their decoded replies.
+    /// </summary>
+    public class StreamOneTests
+    {
+        [Fact]
+        public void AreYouThereAndTheCommunicationRequestsRaiseTheirReplies()
+        {
+            string table = "reply S1F1 " + L(2) + " " + A("ET-100") + " " + A("1.0") + "\n"
+                + "reply S1F13 " + L(2) + " " + B(0) + " " + L(2) + " " + A("ET-100") + " " + A("1.0") + "\n"
+                + "reply S1F15 " + B(0) + "\n"
+                + "reply S1F17 " + B(2);
+            using (Link link = new Link(table))
+            {
+                link.Host.AreYouThere();
+                SECsItem reply = link.WaitSecondary(SecondaryEventType.AreYouThereReply).Outputs.DataItem["Ln"];
+                Assert.Equal("ET-100", reply["MDLN"].Value);
+                Assert.Equal("1.0", reply["SOFTREV"].Value);
+                Assert.Equal("", link.WaitReceived("S1F1 W"));
+
+                link.Host.EstablishCommunication();
+                reply = link.WaitSecondary(SecondaryEventType.EstablishCommunicationReply).Outputs.DataItem["Ln"];
+                Assert.Equal((byte)0, reply["COMMACK"].Value);
+                Assert.Equal("ET-100", reply["Ln"]["MDLN"].Value);
+                Assert.Equal("01 00", link.WaitReceived("S1F13 W"));
+
+                link.Host.RequestOffline();
+                Assert.Equal((byte)0, link.WaitSecondary(SecondaryEventType.RequestOfflineReply).Outputs.DataItem["OFLACK"].Value);
+                link.Host.RequestOnline();
+                Assert.Equal((byte)2, link.WaitSecondary(SecondaryEventType.RequestOnlineReply).Outputs.DataItem["ONLACK"].Value);
+            }
+        }
+
+        [Fact]
+        public void StatusVariablesComeBackUnderTheirNamesThroughTheMapping()
+        {
+            string table = "reply S1F3 " + L(2) + " A5 01 05 " + A("21.5") + "\n"
+                + "reply S1F11 " + L(2) + " " + L(3) + " " + U4(1) + " " + A("ControlState") + " " + A("") + " "
+                + L(3) + " " + U4(2) + " " + A("Temperature") + " " + A("C");
+            using (Link link = new Link(table))
+            {
+                link.Host.EquipmentStatusVariables();
+                SECsItem values = link.WaitSecondary(SecondaryEventType.EquipmentStatusVariablesReply).Outputs.DataItem["Ln"];
+                Assert.Equal("Online", values["ControlState"].Value);
+                Assert.Equal("21.5", values["Temperature"].Value);
+                Assert.Equal(L(2) + " " + U4(1) + " " + U4(2), link.WaitReceived("S1F3 W"));
+
+                SECsItem names = new SECsItem();
+                names.Add("ControlState");
+                names.Add("Temperature");
+                link.Host.EquipmentStatusVariables(names);
+                values = link.WaitSecondary(SecondaryEventType.EquipmentStatusVariablesReply).Outputs.DataItem["Ln"];
+                Assert.Equal("Online", values["ControlState"].Value);
+                Assert.Equal(L(2) + " " + U4(1) + " " + U4(2), link.WaitReceived("S1F3 W"));
+
+                link.Host.EquipmentStatusVariableNamelist();
+                SECsItem list = link.WaitSecondary(SecondaryEventType.EquipmentStatusVariableNamelistReply).Outputs.DataItem["Ln"];
+                Assert.Equal("Temperature", list[1]["SVNAME"].Value);
+                Assert.Equal("C", list[1]["UNITS"].Value);
+                Assert.Equal(L(2) + " " + U4(1) + " " + U4(2), link.WaitReceived("S1F11 W"));
+            }
+        }
+
+        [Fact]
+        public void AReplyOfTheWrongShapeIsReportedAndRaisesNoReply()
+        {
+            using (Link link = new Link("reply S1F1 " + A("ET-100")))
+            {
+                link.Host.AreYouThere();
+
+                Assert.Equal("Invalid structure of S1F2 received! Thread is aborted", link.WaitError("Invalid structure"));
+                Thread.Sleep(100);
+                Assert.Empty(link.Secondaries);
+            }
+        }
+
+        [Fact]
+        public void ANameNotInTheModelIsRefusedBeforeAnythingIsSent()
+        {
+            using (Link link = new Link(""))
+            {
+                SECsItem names = new SECsItem();
+                names.Add("Pressure");
+
+                SECsHostException e = Assert.Throws<SECsHostException>(delegate { link.Host.EquipmentStatusVariables(names); });
+
+                Assert.Equal("Could not find this SV: Pressure in the tool model. Thread is aborted", e.Message);
+                Thread.Sleep(100);
+                Assert.DoesNotContain(link.Equipment.Received, delegate(string m) { return m.StartsWith("S1F3"); });
+            }
+        }
+    }
+
+    /// <summary>
+    /// Job 11: what the equipment starts, and the host's answers.
+    /// </summary>
+    public class EquipmentStartsTests
+    {
+        [Fact]
+        public void TheHostAnswersAreYouThereEstablishAndTheClock()
+        {
+            string table = "send S1F1\n"
+                + "send S1F13 " + L(2) + " " + A("ET-100") + " " + A("1.0") + "\n"
+                + "send S2F17";
+            using (Link link = new Link(table))
+            {
+                Assert.Equal("", link.WaitReceived("S1F2"));
+                Assert.Equal(L(1) + " " + B(0), link.WaitReceived("S1F14"));
+                string time = link.WaitReceived("S2F18");
+                Assert.StartsWith("41 10 ", time);
+
+                WaitUntil(delegate { return link.Primary(PrimaryEventType.DateTimeRequest) != null; }, "DateTimeRequest");
+                Assert.NotNull(link.Primary(PrimaryEventType.AreYouThereRequest));
+                Assert.Equal("ET-100", link.Primary(PrimaryEventType.EstablishCommunicationRequest).Inputs.DataItem["Ln"]["MDLN"].Value);
+            }
+        }
+
+        [Fact]
+        public void AnAlarmReportIsAcknowledgedAndRaisedAsSetOrCleared()
+        {
+            string table = "send S5F1 " + L(3) + " " + B(0x85) + " " + U4(7) + " " + A("door") + "\n"
+                + "send S5F1 " + L(3) + " " + B(0x05) + " " + U4(7) + " " + A("door") + "\n"
+                + "send S5F1 " + L(3) + " " + B(0x85) + " " + U4(99) + " " + A("unknown");
+            using (Link link = new Link(table))
+            {
+                Assert.Equal(B(0), link.WaitReceived("S5F2"));
+                Assert.Equal(B(0), link.WaitReceived("S5F2"));
+                Assert.Equal(B(1), link.WaitReceived("S5F2"));
+
+                WaitUntil(delegate { return link.Primary(PrimaryEventType.AlarmCleared) != null; }, "AlarmCleared");
+                SECsItem alarm = link.Primary(PrimaryEventType.AlarmSet).Inputs.DataItem["Ln"];
+                Assert.Equal("Irrecoverable error", alarm["ALCD"].Value);
+                Assert.Equal("DoorOpen", alarm["ALID"].Value);
+                Assert.Equal("Chamber door open", alarm["ALTX"].Value);
+                Assert.Equal("Alarm Id: 99 is not defined in the Tool Model", link.WaitError("Alarm Id"));
+                Assert.Equal(2, link.Primaries.FindAll(delegate(SECsPrimaryInEventArgs e) { return e.EventId == PrimaryEventType.AlarmSet || e.EventId == PrimaryEventType.AlarmCleared; }).Count);
+            }
+        }
+
+        [Fact]
+        public void AnEventReportIsAcknowledgedAndDecodedAgainstTheModel()
+        {
+            string report = L(3) + " " + U4(1) + " " + U4(200) + " " + L(1) + " " + L(2) + " " + U4(100) + " "
+                + L(2) + " A5 01 01 " + A("LOT1");
+            string wrongReport = L(3) + " " + U4(2) + " " + U4(200) + " " + L(1) + " " + L(2) + " " + U4(101) + " "
+                + L(2) + " A5 01 01 " + A("LOT1");
+            using (Link link = new Link("send S6F11 " + report + "\nsend S6F11 " + wrongReport))
+            {
+                Assert.Equal(B(0), link.WaitReceived("S6F12"));
+                Assert.Equal(B(1), link.WaitReceived("S6F12"));
+
+                SECsItem decoded = link.Primary(PrimaryEventType.EventReport).Inputs.DataItem["Ln"];
+                Assert.Equal("LotStarted", decoded["CEID"].Value);
+                Assert.Equal("StateReport", decoded["Ln"][0]["RPTID"].Value);
+                Assert.Equal("Offline", decoded["Ln"][0]["Ln"]["ControlState"].Value);
+                Assert.Equal("LOT1", decoded["Ln"][0]["Ln"]["LotId"].Value);
+                Assert.StartsWith("Report Id mismatch!", link.WaitError("Report Id"));
+            }
+        }
+
+        [Fact]
+        public void StreamNineIsReportedAsAnError()
+        {
+            using (Link link = new Link("send S9F5 21 0A 00 00 81 63 00 00 00 00 00 05"))
+            {
+                Assert.StartsWith("Unrecognized Function Type\nMHEAD: ", link.WaitError("Unrecognized Function"));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Job 13: the SECS byte log and the SML log, when the model's Logger enables them.
+    /// </summary>
+    public class LogTests
+    {
+        [Fact]
+        public void TheLogsAreWrittenWhenTheModelEnablesThem()
+        {
+            string id = "LOG" + FreePort();
+            using (Link link = new Link("reply S1F1 " + L(2) + " " + A("ET-100") + " " + A("1.0"), delegate(XmlDocument d)
+            {
+                Set(d, "Nameable", "id", id);
+                Set(d, "Logger", "secsLogEnabled", "true");
+                Set(d, "Logger", "smlLogEnabled", "true");
+            }, true))
+            {
+                link.Host.AreYouThere();
+                link.WaitSecondary(SecondaryEventType.AreYouThereReply);
+            }
+
+            string secs = File.ReadAllText(LogFile("SECS-" + id));
+            Assert.Contains("SelectReq", secs);
+            Assert.Contains("41 06 45 54 2D 31 30 30", secs);
+            string sml = File.ReadAllText(LogFile("SML-" + id));
+            Assert.Contains("S1F1 [", sml);
+            Assert.Contains("<A[6] 'ET-100'>", sml);
+        }
+
+        /// <summary>
+        /// Where the compiler puts the log: joined with a backslash, which MONO_IOMAP may turn.
+        /// </summary>
+        private static string LogFile(string name)
+        {
+            string path = System.AppDomain.CurrentDomain.BaseDirectory + System.AppDomain.CurrentDomain.RelativeSearchPath + "\\" + name;
+            return File.Exists(path) ? path : path.Replace('\\', '/');
+        }
+    }
+}
