@@ -26,6 +26,10 @@ namespace Talratix.SecsToTool.Editor
 
 		private long latestALID;
 
+		public Alarm() {
+			InitializeComponent();
+		}
+
 		#region Window Form Designer generated code
 		/// <summary>
 		/// Clean up any resources being used.

@@ -30,6 +30,11 @@ namespace Talratix.SecsToTool.Editor {
 
 		private long latestCEID;
 
+		public Event()
+		{
+			InitializeComponent();
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )

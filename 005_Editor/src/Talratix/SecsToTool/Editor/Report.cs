@@ -30,6 +30,11 @@ namespace Talratix.SecsToTool.Editor
 
 		#region Construtors
 
+		public Report()
+		{
+			InitializeComponent();
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )

@@ -225,15 +225,14 @@ namespace Talratix.SecsToTool.Editor.Controller
         }
 
         /// <summary>
-        /// Alarms use "Id" rather than "(Id)"; passing "(Id)" here falls to the logical-name branch
-        /// and never matches.
+        /// Same field rules as IsReportExist, applied to alarms.
         /// </summary>
         public bool IsALIDExist(string fieldName, object fieldValue)
         {
             for (int i = 0; i < EquipmentModel.Alarms.Count; i++)
             {
                 ALID alid = EquipmentModel.Alarms[i];
-                if (fieldName == "Id")
+                if (fieldName == "(Id)")
                 {
                     if (alid.id == (long)fieldValue)
                         return true;
