@@ -120,7 +120,9 @@ namespace Talratix.SecsToTool.Tests
                 Assert.Equal(L(2) + " " + U4(101) + " " + L(0), link.WaitReceived("S2F33 W"));
 
                 link.Host.LinkEventReport(LinkEventReportType.LinkEventReports);
-                Assert.Equal((byte)0, link.WaitSecondary(SecondaryEventType.LinkEventReportsReply).Outputs.DataItem["LRACK"].Value);
+                SECsMessage linked = link.WaitSecondary(SecondaryEventType.LinkEventReportsReply).Outputs;
+                Assert.Equal(36, linked.Function);
+                Assert.Equal((byte)0, linked.DataItem["LRACK"].Value);
                 Assert.Equal(L(2) + " " + U4(102) + " " + L(1) + " " + L(2) + " " + U4(200) + " " + L(1) + " " + U4(100), link.WaitReceived("S2F35 W"));
                 link.Host.LinkEventReport(LinkEventReportType.UnlinkEventReports);
                 link.WaitSecondary(SecondaryEventType.UnlinkEventReportsReply);

@@ -1215,12 +1215,12 @@ namespace Talratix.SecsToTool.Application
 		{
 			if(transaction.Secondary.DataItem.Count != 1)
 			{
-				base.InvalidSecsStructure(2,34);
+				base.InvalidSecsStructure(2,36);
 				return;
 			}					
 			SECsMessage eventArg = new SECsMessage();
 			eventArg.Stream = 2;
-			eventArg.Function = 34;
+			eventArg.Function = 36;
 			eventArg.DataItem.Add("LRACK");
 			eventArg.DataItem["LRACK"].Format = SECsFormat.Binary;
 			eventArg.DataItem["LRACK"].Value = base.GetItemValue(transaction.Secondary.DataItem[0]);
