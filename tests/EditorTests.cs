@@ -137,6 +137,20 @@ namespace Talratix.SecsToTool.Tests
             Assert.Equal("STOP", commands.S2F21[1].name);
             Assert.Equal("Stop", commands.S2F21[1].logicalName);
 
+            PropertyGrid grid = Field<PropertyGrid>(step, "propertyGrid");
+            string read = null;
+            EventHandler readRows = delegate
+            {
+                PropertyDescriptorCollection rows = ((PropertyBag)grid.SelectedObject).GetProperties();
+                read = rows["(Name)"].GetValue(grid.SelectedObject) + " " + rows["Logical Name"].GetValue(grid.SelectedObject);
+            };
+            grid.SelectedObjectsChanged += readRows;
+            tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
+            Assert.Equal("START Start", read);
+            tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[1];
+            Assert.Equal("STOP Stop", read);
+            grid.SelectedObjectsChanged -= readRows;
+
             tree.SelectedNode = tree.Nodes[0].Nodes[1];
             Click(step, "mnuAddCommand");
             tree.SelectedNode = tree.Nodes[0].Nodes[1].Nodes[1];

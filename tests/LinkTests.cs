@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
@@ -7,6 +8,7 @@ using Talratix.SecsToTool.Common;
 using Talratix.Stubs;
 using Xunit;
 using static Talratix.SecsToTool.Tests.Support;
+using Compiler = Talratix.SecsToTool.Compiler;
 
 namespace Talratix.SecsToTool.Tests
 {
@@ -67,6 +69,41 @@ namespace Talratix.SecsToTool.Tests
                 client.Connect("127.0.0.1", port);
                 Assert.True(client.Connected);
             }
+        }
+
+        [Fact]
+        public void TheCompilersBlockingSendReturnsTheReplyOrNullOnceTheWaitHasPassed()
+        {
+            int port = FreePort();
+            EquipmentStandIn equipment = new EquipmentStandIn(port, "reply S1F1 " + L(2) + " " + A("ET-100") + " " + A("1.0"));
+            equipment.Output = TextWriter.Null;
+            equipment.Start();
+            Compiler.Protocols.SECsHSMS hsms = new Compiler.Protocols.SECsHSMS();
+            hsms.IPAddressRemote = "127.0.0.1";
+            hsms.TCPPortRemote = port;
+            Compiler.SECsCompiler compiler = new Compiler.SECsCompiler(Compiler.Protocols.SECsPortType.HSMS, Compiler.Protocols.SECsConnectionMode.Active, hsms, "BLOCKING", false, false);
+            bool connected = false;
+            compiler.SECsCommNotification += delegate(object sender, SECsManagerEventArgs e) { connected |= e.EventName == "Connected"; };
+            compiler.Connect();
+            WaitUntil(delegate { return connected; }, "Connected");
+
+            SECsTransaction areYouThere = new SECsTransaction();
+            areYouThere.NeedReply = true;
+            areYouThere.Primary.Stream = 1;
+            areYouThere.Primary.Function = 1;
+            SECsMessage reply = compiler.ProcessOutStream(areYouThere, 5);
+            Assert.Equal("ET-100", reply.DataItem[0][0].Value);
+            Assert.Equal("1.0", reply.DataItem[0][1].Value);
+
+            SECsTransaction unanswered = new SECsTransaction();
+            unanswered.NeedReply = true;
+            unanswered.Primary.Stream = 1;
+            unanswered.Primary.Function = 3;
+            DateTime start = DateTime.Now;
+            Assert.Null(compiler.ProcessOutStream(unanswered, 3));
+            Assert.InRange((DateTime.Now - start).TotalSeconds, 2.9, 4);
+            compiler.Disconnect();
+            equipment.Stop();
         }
     }
 
@@ -233,9 +270,12 @@ namespace Talratix.SecsToTool.Tests
         [Fact]
         public void StreamNineIsReportedAsAnError()
         {
-            using (Link link = new Link("send S9F5 21 0A 00 00 81 63 00 00 00 00 00 05"))
+            using (Link link = new Link("send S9F5 21 0A 00 00 81 63 00 00 00 00 00 05\nsend S9F13 " + L(2) + " " + A("S7F3") + " " + A("RCP-Q")))
             {
                 Assert.StartsWith("Unrecognized Function Type\nMHEAD: ", link.WaitError("Unrecognized Function"));
+                SECsHostErrorEventArgs conversation = link.WaitErrorEvent("Conversation Timeout");
+                Assert.Equal("Conversation Timeout\nMEXP: S7F3\nEDID: RCP-Q\n", conversation.Message);
+                Assert.Equal("Equipment", conversation.Source);
             }
         }
     }

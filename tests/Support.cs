@@ -91,7 +91,7 @@ namespace Talratix.SecsToTool.Tests
         public readonly EquipmentStandIn Equipment;
         public readonly List<SECsPrimaryInEventArgs> Primaries = new List<SECsPrimaryInEventArgs>();
         public readonly List<SECsSecondaryInEventArgs> Secondaries = new List<SECsSecondaryInEventArgs>();
-        public readonly List<string> Errors = new List<string>();
+        public readonly List<SECsHostErrorEventArgs> Errors = new List<SECsHostErrorEventArgs>();
         public readonly int Port = Support.FreePort();
 
         public Link(string table) : this(table, null, true)
@@ -104,7 +104,7 @@ namespace Talratix.SecsToTool.Tests
             Equipment.Output = TextWriter.Null;
             Host.SECsPrimaryIn += delegate(object sender, SECsPrimaryInEventArgs e) { lock (Primaries) Primaries.Add(e); };
             Host.SECsSecondaryIn += delegate(object sender, SECsSecondaryInEventArgs e) { lock (Secondaries) Secondaries.Add(e); };
-            Host.SECsHostError += delegate(object sender, SECsHostErrorEventArgs e) { lock (Errors) Errors.Add(e.Message); };
+            Host.SECsHostError += delegate(object sender, SECsHostErrorEventArgs e) { lock (Errors) Errors.Add(e); };
             Host.Initialize(Support.ModelFile(delegate(XmlDocument document)
             {
                 Support.Set(document, "HSMS", "remotePortNumber", Port.ToString());
@@ -150,12 +150,17 @@ namespace Talratix.SecsToTool.Tests
 
         public string WaitError(string start)
         {
-            string found = null;
+            return WaitErrorEvent(start).Message;
+        }
+
+        public SECsHostErrorEventArgs WaitErrorEvent(string start)
+        {
+            SECsHostErrorEventArgs found = null;
             Support.WaitUntil(delegate
             {
                 lock (Errors)
                 {
-                    found = Errors.Find(delegate(string e) { return e.StartsWith(start); });
+                    found = Errors.Find(delegate(SECsHostErrorEventArgs e) { return e.Message.StartsWith(start); });
                 }
                 return found != null;
             }, "error " + start);

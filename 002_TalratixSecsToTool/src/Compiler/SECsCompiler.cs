@@ -1138,6 +1138,10 @@ namespace Talratix.SecsToTool.Compiler
                 }
                 else
                 {
+                    if (transaction.Sync)
+                    {
+                        _secondaryRegistry[transaction.Id] = transaction.Secondary;
+                    }
                     OnSECsSecondaryNotification(e);
                     UnRegisterTransaction(transaction);
                 }
@@ -1357,10 +1361,8 @@ namespace Talratix.SecsToTool.Compiler
         }
 
         /// <summary>
-        /// Sends and then blocks the caller for a fixed two seconds, whatever waitSeconds is, and
-        /// then looks for the reply in _secondaryRegistry. In this class only GetReply and this
-        /// method touch that registry, and they only read and remove from it, so the result here is
-        /// always null.
+        /// Sends and then blocks the caller until ProcessInStream has put the reply in
+        /// _secondaryRegistry or waitSeconds have passed; returns the reply, or null when none came.
         /// </summary>
         public SECsMessage ProcessOutStream(SECsTransaction transaction, int waitSeconds)
         {
@@ -1369,7 +1371,11 @@ namespace Talratix.SecsToTool.Compiler
                 RawMessage dataitems = this.ConstructRawMessage(transaction, true);
                 this.SECsServer.SendSECSData(dataitems);
 
-                Thread.Sleep(2000);
+                DateTime end = DateTime.Now.AddSeconds(waitSeconds);
+                while (!_secondaryRegistry.ContainsKey(dataitems.TransactionID) && DateTime.Now < end)
+                {
+                    Thread.Sleep(20);
+                }
                 SECsMessage secondaryMessage = (SECsMessage)_secondaryRegistry[dataitems.TransactionID];
                 if (secondaryMessage != null)
                 {

@@ -1849,8 +1849,8 @@ namespace Talratix.SecsToTool.Application
 					break;
 				case 13:
 					sb.Append("Conversation Timeout\n");
-					sb.Append("MEXP: "+base.GetItemValue(transaction.Primary.DataItem[0])+"\n");
-					sb.Append("EDID: "+base.GetItemValue(transaction.Primary.DataItem[1])+"\n");
+					sb.Append("MEXP: "+base.GetItemValue(transaction.Primary.DataItem[0][0])+"\n");
+					sb.Append("EDID: "+base.GetItemValue(transaction.Primary.DataItem[0][1])+"\n");
 					break;
 			}
 			base.FireErrorEvent(sb.ToString(),"Equipment",transaction.Id); 

@@ -224,9 +224,9 @@ namespace Talratix.SecsToTool.Editor
 			bag.Properties.Add(new PropertySpec("Logical Name", typeof(System.String), "Alarm Collection", "Logical name that represents the ALID"));
 			bag.Properties.Add(new PropertySpec("Description", typeof(System.String), "Alarm Description", "Alarm descriptions"));
 
-			this.propertyGrid.SelectedObject = bag;
 			// The bag's GetValue and SetValue handlers read the edited alarm from this Tag.
 			this.propertyGrid.Tag = alarm;			
+			this.propertyGrid.SelectedObject = bag;
 		}
 
 		private void alarm_GetValue(object sender, PropertySpecEventArgs e) {

@@ -240,9 +240,9 @@ namespace Talratix.SecsToTool.Editor {
 			bag.Properties.Add(new PropertySpec("(Id)", typeof(long), "Event Report Collection","Collection event Id (CEID)"));
 			bag.Properties.Add(new PropertySpec("Logical Name", typeof(string), "Event Report Collection","Logical name that represents the CEID"));
 
-			propertyGrid.SelectedObject = bag;
 			// The Get and Set handlers read the edited object from the grid's Tag.
 			propertyGrid.Tag = evt;
+			propertyGrid.SelectedObject = bag;
 		}
 
 		private void evt_GetValue(object sender, PropertySpecEventArgs e)
@@ -312,8 +312,8 @@ namespace Talratix.SecsToTool.Editor {
 			nameSpec.Attributes = new Attribute[] { ReadOnlyAttribute.Yes };
 			bag.Properties.Add(nameSpec);
 
-			propertyGrid.SelectedObject = bag;
 			propertyGrid.Tag = report;
+			propertyGrid.SelectedObject = bag;
 		}
 
 		private void rpt_GetValue(object sender, PropertySpecEventArgs e)

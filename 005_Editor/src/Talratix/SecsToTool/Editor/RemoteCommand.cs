@@ -496,10 +496,10 @@ namespace Talratix.SecsToTool.Editor
 			bag.Properties.Add(
 				new PropertySpec("Logical Name", typeof(string), "Remote Command S2F21",
 				"Logical name that represents the RMCD"));
-			propertyGrid.SelectedObject = bag;
 			// The grid's Tag holds the object being edited; the GetValue and SetValue handlers
 			// cast it back, so it must be set whenever SelectedObject changes.
 			propertyGrid.Tag = cmd;
+			propertyGrid.SelectedObject = bag;
 
 			TreeNode currNode = treeCommand.SelectedNode;
 			currNode.ImageIndex = 2;
@@ -581,8 +581,8 @@ namespace Talratix.SecsToTool.Editor
 			bag.Properties.Add(
 				new PropertySpec("Logical Name", typeof(string), "Remote Command S2F41",
 				"Logical name that represents the host command"));
-			propertyGrid.SelectedObject = bag;
 			propertyGrid.Tag = cmd;
+			propertyGrid.SelectedObject = bag;
 		}
 
 		private void AddS2F41Cmd()
@@ -658,8 +658,8 @@ namespace Talratix.SecsToTool.Editor
 			bag.Properties.Add(new PropertySpec("Type", typeof(ComponentModel.SECSFormats),
 				"S2F41 Parameter", "SECS format type of the parameter"));
 			
-			propertyGrid.SelectedObject = bag;
 			propertyGrid.Tag = param;
+			propertyGrid.SelectedObject = bag;
 		}
 
 		private void mnuAddParameter_Click(object sender, System.EventArgs e)

@@ -259,8 +259,8 @@ namespace Talratix.SecsToTool.Editor
 
 			bag.Properties.Add( new PropertySpec("(Id)",typeof(Int64),"Report Collection","Report Id") );
 			bag.Properties.Add( new PropertySpec("Logical Name",typeof(string),"Report Collection","Logical name that represents the RPTID") );
-			propertyGrid.SelectedObject = bag;
 			propertyGrid.Tag = report;
+			propertyGrid.SelectedObject = bag;
 		}
 
 		private void rpt_GetValue( object sender, PropertySpecEventArgs e )
@@ -339,8 +339,8 @@ namespace Talratix.SecsToTool.Editor
 			typeSpec.Attributes = new Attribute[] { ReadOnlyAttribute.Yes };
 			bag.Properties.Add( typeSpec );
 
-			propertyGrid.SelectedObject = bag;
 			propertyGrid.Tag = var;
+			propertyGrid.SelectedObject = bag;
 		}
 		
 		private void rptVar_GetValue( object sender, PropertySpecEventArgs e )

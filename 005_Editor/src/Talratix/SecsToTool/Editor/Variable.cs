@@ -568,8 +568,8 @@ namespace Talratix.SecsToTool.Editor
 			bag.Properties.Add(new PropertySpec("Type", typeof(SECSFormats), "Status Variables",
 				"SECS format type of the SVID"));
 
-			propertyGrid.SelectedObject = bag;
 			propertyGrid.Tag = var;
+			propertyGrid.SelectedObject = bag;
 		}
 
 		/// <summary>
@@ -584,8 +584,8 @@ namespace Talratix.SecsToTool.Editor
 			bag.Properties.Add(new PropertySpec("Equipment Value", typeof(string), "Status Variables Mapping"));
 			bag.Properties.Add(new PropertySpec("Logical Value", typeof(string), "Status Variables Mapping"));
 
-			propertyGrid.SelectedObject = bag;
 			propertyGrid.Tag = map;
+			propertyGrid.SelectedObject = bag;
 		}
 
 		/// <summary>
@@ -749,8 +749,8 @@ namespace Talratix.SecsToTool.Editor
 			bag.Properties.Add(new PropertySpec("Type", typeof(SECSFormats), "Equipment Constants",
 				"SECS format type of the ECID"));
 
-			propertyGrid.SelectedObject = bag;
 			propertyGrid.Tag = var;
+			propertyGrid.SelectedObject = bag;
 		}
 
 		/// <summary>
@@ -776,8 +776,8 @@ namespace Talratix.SecsToTool.Editor
 			bag.Properties.Add(new PropertySpec("Equipment Value", typeof(string), "Equipment Constants Mapping"));
 			bag.Properties.Add(new PropertySpec("Logical Value", typeof(string), "Equipment Constants Mapping"));
 
-			propertyGrid.SelectedObject = bag;
 			propertyGrid.Tag = map;
+			propertyGrid.SelectedObject = bag;
 		}
 
 		private void AddEqpECMapping(VariableType var)
@@ -912,8 +912,8 @@ namespace Talratix.SecsToTool.Editor
 			bag.Properties.Add(new PropertySpec("Type", typeof(SECSFormats), "Data Variables",
 				"SECS format type of the DVID"));
 
-			propertyGrid.SelectedObject = bag;
 			propertyGrid.Tag = var;
+			propertyGrid.SelectedObject = bag;
 		}
 
 		/// <summary>
@@ -939,8 +939,8 @@ namespace Talratix.SecsToTool.Editor
 			bag.Properties.Add(new PropertySpec("Equipment Value", typeof(string), "Data Variables Mapping"));
 			bag.Properties.Add(new PropertySpec("Logical Value", typeof(string), "Data Variables Mapping"));
 
-			propertyGrid.SelectedObject = bag;
 			propertyGrid.Tag = map;
+			propertyGrid.SelectedObject = bag;
 		}
 
 		private void AddEqpDVMapping(VariableType var)
