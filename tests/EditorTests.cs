@@ -29,6 +29,33 @@ namespace Talratix.SecsToTool.Tests
             Field<MenuItem>(step, menuItem).PerformClick();
         }
 
+        /// <summary>
+        /// Presses the right mouse button on the node, as a user does to open the step's menu, and
+        /// closes that menu (through Mono's menu tracker) once it shows.
+        /// </summary>
+        private static void RightClick(TreeView tree, TreeNode node)
+        {
+            System.Threading.TimerCallback close = delegate
+            {
+                tree.BeginInvoke((MethodInvoker)delegate
+                {
+                    for (Control control = tree; control != null; control = control.Parent)
+                    {
+                        object tracker = typeof(Control).GetProperty("ActiveTracker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control, null);
+                        if (tracker != null)
+                        {
+                            tracker.GetType().GetMethod("Deactivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tracker, null);
+                        }
+                    }
+                });
+            };
+            using (new System.Threading.Timer(close, null, 200, System.Threading.Timeout.Infinite))
+            {
+                MouseEventArgs press = new MouseEventArgs(MouseButtons.Right, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { press });
+            }
+        }
+
         private static void Edit(object step, string row, string text)
         {
             PropertyBag bag = (PropertyBag)Field<PropertyGrid>(step, "propertyGrid").SelectedObject;
@@ -159,7 +186,8 @@ namespace Talratix.SecsToTool.Tests
             Assert.Equal("NEW_S2F41_COMMAND", commands.S2F41[1].logicalName);
             Assert.Equal(SECSFormats.U4, commands.S2F41[1].CommandParameterCollection[0].parameterType);
 
-            tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
+            tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[1];
+            RightClick(tree, tree.Nodes[0].Nodes[0].Nodes[0]);
             Click(step, "mnuDelete");
             tree.SelectedNode = tree.Nodes[0].Nodes[1].Nodes[1].Nodes[0];
             Click(step, "mnuDelete");
@@ -200,7 +228,8 @@ namespace Talratix.SecsToTool.Tests
             Assert.Equal("MinPressure", model.EquipmentConstants[1].logicalName);
             Assert.Equal(21, model.DataVariables[1].id);
 
-            tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0].Nodes[0];
+            tree.SelectedNode = null;
+            RightClick(tree, tree.Nodes[0].Nodes[0].Nodes[0].Nodes[0]);
             Click(step, "mnuDelete");
             tree.SelectedNode = tree.Nodes[0].Nodes[2].Nodes[1];
             Click(step, "mnuDelete");
@@ -216,6 +245,9 @@ namespace Talratix.SecsToTool.Tests
             object step = wizard.CurrentStep;
             TreeView tree = Field<TreeView>(step, "treeReport");
             RPTIDs reports = Model(wizard).DataCollections.RPTIDs;
+            int treeHeight = tree.Height;
+            wizard.Height += 40;
+            Assert.Equal(treeHeight + 40, tree.Height);
 
             tree.SelectedNode = tree.Nodes[0];
             Click(step, "mnuAddReport");
@@ -232,7 +264,8 @@ namespace Talratix.SecsToTool.Tests
             Assert.Equal(10, reports[1][1].id);
             Assert.Equal(SecsVariableType.EquipmentConstant, reports[1][1].varType);
 
-            tree.SelectedNode = tree.Nodes[0].Nodes[1].Nodes[0];
+            tree.SelectedNode = null;
+            RightClick(tree, tree.Nodes[0].Nodes[1].Nodes[0]);
             Click(step, "mnuDelReport");
             tree.SelectedNode = tree.Nodes[0].Nodes[0];
             Click(step, "mnuDelReport");
@@ -257,7 +290,8 @@ namespace Talratix.SecsToTool.Tests
             Assert.Equal("LotEnded", events[1].logicalName);
             Assert.Equal(100, events[1].RPTIDCollection[0].id);
 
-            tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
+            tree.SelectedNode = null;
+            RightClick(tree, tree.Nodes[0].Nodes[0].Nodes[0]);
             Click(step, "mnuDel");
             tree.SelectedNode = tree.Nodes[0].Nodes[1];
             Click(step, "mnuDel");
@@ -280,7 +314,8 @@ namespace Talratix.SecsToTool.Tests
             Assert.Equal(12, alarms[1].id);
             Assert.Equal("Vacuum lost", alarms[1].description);
 
-            tree.SelectedNode = tree.Nodes[0].Nodes[0];
+            tree.SelectedNode = tree.Nodes[0].Nodes[1];
+            RightClick(tree, tree.Nodes[0].Nodes[0]);
             Click(step, "mnuDel");
             Assert.Equal(1, alarms.Count);
             Assert.Equal(12, alarms[0].id);

@@ -103,6 +103,11 @@ namespace Talratix.SecsToTool.Tests
                 link.Host.HostCommand("SelectRecipe", parameters);
                 Assert.Equal((byte)0, link.WaitSecondary(SecondaryEventType.HostCommandReply).Outputs.DataItem["Ln"]["HACK"].Value);
                 Assert.Equal(L(2) + " " + A("PP-SELECT") + " " + L(1) + " " + L(2) + " " + A("PPID") + " " + A("R1"), link.WaitReceived("S2F41 W"));
+
+                parameters[0].Value = null;
+                link.Host.HostCommand("SelectRecipe", parameters);
+                link.WaitSecondary(SecondaryEventType.HostCommandReply);
+                Assert.Equal(L(2) + " " + A("PP-SELECT") + " " + L(1) + " " + L(2) + " " + A("PPID") + " " + A(""), link.WaitReceived("S2F41 W"));
             }
         }
 

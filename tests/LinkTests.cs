@@ -55,33 +55,148 @@ namespace Talratix.SecsToTool.Tests
         }
 
         [Fact]
-        public void PassiveModeListensOnTheLocalPort()
+        public void WhenTheEquipmentDropsTheLinkTheHostReportsItAndConnectsAgain()
         {
-            int port = FreePort();
-            SECsFactory.CreateInstance().Initialize(ModelFile(delegate(XmlDocument d)
+            using (Link link = new Link(""))
             {
-                Set(d, "HSMS", "connectionMode", "Passive");
-                Set(d, "HSMS", "localPortNumber", port.ToString());
-            }));
+                link.Equipment.Stop();
+                WaitUntil(delegate { return link.Primary(PrimaryEventType.Disconnected) != null; }, "Disconnected");
 
-            using (TcpClient client = new TcpClient())
-            {
-                client.Connect("127.0.0.1", port);
-                Assert.True(client.Connected);
+                link.Equipment.Start();
+
+                WaitUntil(delegate { return link.Primaries.FindAll(delegate(SECsPrimaryInEventArgs e) { return e.EventId == PrimaryEventType.Connected; }).Count == 2; }, "Connected again");
             }
         }
 
         [Fact]
-        public void TheCompilersBlockingSendReturnsTheReplyOrNullOnceTheWaitHasPassed()
+        public void MessagesThatArriveInPiecesAreReadWholeAndAnsweredUnderTheirSystemBytes()
+        {
+            using (Link link = new Link("", null, false))
+            {
+                TcpListener equipment = new TcpListener(System.Net.IPAddress.Loopback, link.Port);
+                equipment.Start();
+                link.Host.Connect();
+                using (Socket socket = equipment.AcceptSocket())
+                {
+                    Assert.Equal("01", ReadFrame(socket).Substring(15, 2));
+                    socket.Send(Frame("FF FF 00 00 00 02 00 00 00 01"));
+                    Assert.Equal("05", ReadFrame(socket).Substring(15, 2));
+                    socket.Send(Frame("FF FF 00 00 00 06 00 00 00 02"));
+                    WaitUntil(delegate { return link.Primary(PrimaryEventType.Connected) != null; }, "Connected");
+
+                    byte[] linktest = Frame("FF FF 00 00 00 05 00 00 00 09");
+                    socket.Send(linktest, 0, 6, SocketFlags.None);
+                    Thread.Sleep(200);
+                    socket.Send(linktest, 6, 8, SocketFlags.None);
+                    Assert.Equal("FF FF 00 00 00 06 00 00 00 09", ReadFrame(socket));
+
+                    byte[] establish = Frame("00 00 81 0D 00 00 00 01 80 00 " + L(2) + " " + A("ET-100") + " " + A("1.0"));
+                    socket.Send(establish, 0, 18, SocketFlags.None);
+                    Thread.Sleep(200);
+                    socket.Send(establish, 18, establish.Length - 18, SocketFlags.None);
+                    Assert.Equal("00 00 01 0E 00 00 00 01 80 00 " + L(1) + " " + B(0), ReadFrame(socket));
+
+                    socket.Send(Frame("00 00 81 01 00 00 00 01 80 01"));
+                    Assert.Equal("00 00 01 02 00 00 00 01 80 01", ReadFrame(socket));
+                }
+                WaitUntil(delegate { return link.Primary(PrimaryEventType.Disconnected) != null; }, "Disconnected");
+                Assert.Equal("ET-100", link.Primary(PrimaryEventType.EstablishCommunicationRequest).Inputs.DataItem["Ln"]["MDLN"].Value);
+                equipment.Stop();
+            }
+        }
+
+        [Fact]
+        public void PassiveModeAnswersSelectAndTakesTheEquipmentAgainAfterTheLinkEnds()
         {
             int port = FreePort();
-            EquipmentStandIn equipment = new EquipmentStandIn(port, "reply S1F1 " + L(2) + " " + A("ET-100") + " " + A("1.0"));
+            using (Link link = new Link("", delegate(XmlDocument d)
+            {
+                Set(d, "HSMS", "connectionMode", "Passive");
+                Set(d, "HSMS", "localPortNumber", port.ToString());
+                Set(d, "HSMS", "T6Timeout", "1");
+            }, false))
+            {
+                // The host's link test goes unanswered, so T6 ends that link.
+                using (Socket first = Select(port))
+                {
+                    Assert.Equal(0, first.Receive(new byte[1]));
+                }
+                Assert.Null(link.Primary(PrimaryEventType.Connected));
+
+                using (Socket second = Select(port))
+                {
+                    second.Send(Frame("FF FF 00 00 00 06 00 00 00 02"));
+                    WaitUntil(delegate { return link.Primary(PrimaryEventType.Connected) != null; }, "Connected");
+                }
+                WaitUntil(delegate { return link.Primary(PrimaryEventType.Disconnected) != null; }, "Disconnected");
+
+                using (Socket third = Select(port))
+                {
+                    third.Send(Frame("FF FF 00 00 00 06 00 00 00 02"));
+                    WaitUntil(delegate { return link.Primaries.FindAll(delegate(SECsPrimaryInEventArgs e) { return e.EventId == PrimaryEventType.Connected; }).Count == 2; }, "Connected again");
+
+                    link.Host.Disconnect();
+
+                    Assert.Equal("09", ReadFrame(third).Substring(15, 2));
+                    Assert.Equal(0, third.Receive(new byte[1]));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Connects to the passive host as the equipment and sends Select.req; returns once the
+        /// host has answered it and sent its Linktest.req.
+        /// </summary>
+        private static Socket Select(int port)
+        {
+            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            socket.Connect("127.0.0.1", port);
+            socket.Send(Frame("FF FF 00 00 00 01 00 00 00 01"));
+            Assert.Equal("FF FF 00 00 00 02 00 00 00 01", ReadFrame(socket));
+            Assert.Equal("05", ReadFrame(socket).Substring(15, 2));
+            return socket;
+        }
+
+        /// <summary>
+        /// A compiler built the way SECsBase builds it, in active mode against a started stand-in.
+        /// </summary>
+        private static Compiler.SECsCompiler CompilerAgainst(string table, out EquipmentStandIn equipment)
+        {
+            int port = FreePort();
+            equipment = new EquipmentStandIn(port, table);
             equipment.Output = TextWriter.Null;
             equipment.Start();
             Compiler.Protocols.SECsHSMS hsms = new Compiler.Protocols.SECsHSMS();
             hsms.IPAddressRemote = "127.0.0.1";
             hsms.TCPPortRemote = port;
-            Compiler.SECsCompiler compiler = new Compiler.SECsCompiler(Compiler.Protocols.SECsPortType.HSMS, Compiler.Protocols.SECsConnectionMode.Active, hsms, "BLOCKING", false, false);
+            return new Compiler.SECsCompiler(Compiler.Protocols.SECsPortType.HSMS, Compiler.Protocols.SECsConnectionMode.Active, hsms, "COMPILER" + port, false, false);
+        }
+
+        [Fact]
+        public void TheCompilerSendsANullValueInAListAsAnEmptyItem()
+        {
+            EquipmentStandIn equipment;
+            Compiler.SECsCompiler compiler = CompilerAgainst("send S1F1", out equipment);
+            compiler.SECsPrimaryNotification += delegate(object sender, SECsManagerEventArgs e)
+            {
+                SECsItem list = e.Transaction.Secondary.DataItem.Add();
+                list.Format = SECsFormat.LIST;
+                list.Add().Format = SECsFormat.ASCII;
+                compiler.ReplyOutStream(e.Transaction);
+            };
+            compiler.Connect();
+
+            WaitUntil(delegate { return equipment.Received.Exists(delegate(string m) { return m.StartsWith("S1F2 "); }); }, "S1F2");
+            Assert.EndsWith(" " + L(1) + " " + A(""), equipment.Received.Find(delegate(string m) { return m.StartsWith("S1F2 "); }));
+            compiler.Disconnect();
+            equipment.Stop();
+        }
+
+        [Fact]
+        public void TheCompilersBlockingSendReturnsTheReplyOrNullOnceTheWaitHasPassed()
+        {
+            EquipmentStandIn equipment;
+            Compiler.SECsCompiler compiler = CompilerAgainst("reply S1F1 " + L(2) + " " + A("ET-100") + " " + A("1.0"), out equipment);
             bool connected = false;
             compiler.SECsCommNotification += delegate(object sender, SECsManagerEventArgs e) { connected |= e.EventName == "Connected"; };
             compiler.Connect();

@@ -75,6 +75,45 @@ namespace Talratix.SecsToTool.Tests
             return "21 01 " + value.ToString("X2");
         }
 
+        /// <summary>
+        /// An HSMS message from the hex of its header and body, behind its four length bytes.
+        /// </summary>
+        public static byte[] Frame(string hex)
+        {
+            string[] parts = hex.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            byte[] frame = new byte[4 + parts.Length];
+            frame[2] = (byte)(parts.Length >> 8);
+            frame[3] = (byte)parts.Length;
+            for (int i = 0; i < parts.Length; i++)
+            {
+                frame[4 + i] = Convert.ToByte(parts[i], 16);
+            }
+            return frame;
+        }
+
+        /// <summary>
+        /// Reads one HSMS message from the socket and gives its header and body as hex.
+        /// </summary>
+        public static string ReadFrame(Socket socket)
+        {
+            socket.ReceiveTimeout = 10000;
+            byte[] length = Read(socket, 4);
+            byte[] message = Read(socket, (length[0] << 24) | (length[1] << 16) | (length[2] << 8) | length[3]);
+            return BitConverter.ToString(message).Replace("-", " ");
+        }
+
+        private static byte[] Read(Socket socket, int count)
+        {
+            byte[] buffer = new byte[count];
+            for (int read = 0; read < count; )
+            {
+                int received = socket.Receive(buffer, read, count - read, SocketFlags.None);
+                Assert.True(received > 0, "The host closed the link");
+                read += received;
+            }
+            return buffer;
+        }
+
         public static string U4(uint value)
         {
             return "B1 04 " + BitConverter.ToString(new byte[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value }).Replace("-", " ");

@@ -24,12 +24,18 @@ namespace Talratix.SecsToTool.Common
                 StreamWriter swr = new StreamWriter(filename, false);
                 
                 // StringWriter output declares encoding "utf-16" in the XML header; rewriting it
-                // to UTF-8 matches the StreamWriter, which writes UTF-8 by default.
-                string data = sw.ToString().Replace("utf-16", "UTF-8");  
+                // to UTF-8 matches the StreamWriter, which writes UTF-8 by default. Only that first
+                // occurrence is rewritten, so the model's own values stay as they are.
+                string data = new System.Text.RegularExpressions.Regex("utf-16").Replace(sw.ToString(), "UTF-8", 1);
                 
-                swr.WriteLine(data);
-
-                swr.Close();
+                try
+                {
+                    swr.WriteLine(data);
+                }
+                finally
+                {
+                    swr.Close();
+                }
                 sw.Close();
             }
             catch

@@ -74,7 +74,7 @@ namespace Talratix.SecsToTool.Compiler
             byte[] header = new byte[10];
             byte[] body = new byte[this.rawBuffer.Length - header.Length - lengthbyte.Length];             
 
-            byte[] deviceID = new byte[2];
+            byte[] deviceID = new byte[4];
             byte[] messageLength = new byte[4];
             
             Array.Copy (rawBuffer, lengthbyte, lengthbyte.Length);
@@ -92,9 +92,10 @@ namespace Talratix.SecsToTool.Compiler
             _header = header;
             _body = body;
 
-            Array.Copy(_header, 8, deviceID, 0, 2);
+            // the four system bytes carry the transaction id
+            Array.Copy(_header, 6, deviceID, 0, 4);
             deviceID = ReverseByte(deviceID);
-            _transactionID = BitConverter.ToInt16(deviceID, 0);
+            _transactionID = BitConverter.ToInt32(deviceID, 0);
 
             _messageLength = BitConverter.ToInt32(messageLength, 0);
 

@@ -207,12 +207,12 @@ namespace Talratix.SecsToTool.Compiler
                 case SECsFormat.ASCII:
                     buffFormat = new byte[] { 0x41 };
                     itemFormat = buffFormat;
-                    itemValue = Encoding.ASCII.GetBytes((string)item.Value);
+                    itemValue = Encoding.ASCII.GetBytes((string)item.Value ?? "");
                     break;
                 case SECsFormat.BINARY:
                     buffFormat = new byte[] { 0x21 };
                     itemFormat = buffFormat;
-                    value = (byte[])item.Value;
+                    value = (byte[])item.Value ?? new byte[0];
                     itemValue = new byte[value.Length];
                     itemValue = value;
                     break;
@@ -221,6 +221,11 @@ namespace Talratix.SecsToTool.Compiler
                     itemFormat = buffFormat;
                     itemValue = BitConverter.GetBytes(Convert.ToBoolean(item.Value));
                     itemValue = ReverseByte(itemValue);
+                    break;
+                case SECsFormat.CHARACTER:
+                    buffFormat = new byte[] { 0x49 };
+                    itemFormat = buffFormat;
+                    itemValue = BitConverter.GetBytes(Convert.ToChar(item.Value));
                     break;
                 case SECsFormat.I8:
                     buffFormat = new byte[] { 0x61 };
@@ -562,8 +567,8 @@ namespace Talratix.SecsToTool.Compiler
 
         /// <summary>
         /// Flattens the top level of the message into byte arrays, in order, appended to alMessage,
-        /// and adds their total size to buffSize. Lists are written with one length byte, so a list
-        /// with more than 255 entries wraps modulo 256.
+        /// and adds their total size to buffSize. A list of more than 255 entries is written with two
+        /// length bytes.
         /// </summary>
         private void TraverseOutMessage(SECsMessage pMessage, ref ArrayList alMessage, ref int buffSize)
         {
@@ -576,8 +581,8 @@ namespace Talratix.SecsToTool.Compiler
             {
                 if (item[i].Format == SECsFormat.LIST)
                 {
-                    format = new byte[] { 0x01 };
-                    length = new byte[] { (byte)item[i].Count };
+                    format = new byte[] { (byte)(item[i].Count > 255 ? 0x02 : 0x01) };
+                    length = item[i].Count > 255 ? new byte[] { (byte)(item[i].Count >> 8), (byte)item[i].Count } : new byte[] { (byte)item[i].Count };
 
                     alMessage.Add(format);
                     alMessage.Add(length);
@@ -661,8 +666,8 @@ namespace Talratix.SecsToTool.Compiler
             {
                 if (item[i].Format == SECsFormat.LIST)
                 {
-                    format = new byte[] { 0x01 };
-                    length = new byte[] { (byte)item[i].Count };
+                    format = new byte[] { (byte)(item[i].Count > 255 ? 0x02 : 0x01) };
+                    length = item[i].Count > 255 ? new byte[] { (byte)(item[i].Count >> 8), (byte)item[i].Count } : new byte[] { (byte)item[i].Count };
 
                     alMessage.Add(format);
                     alMessage.Add(length);
@@ -679,9 +684,8 @@ namespace Talratix.SecsToTool.Compiler
                     try
                     {
                         GetDataItemValue(item[i], ref format, ref length, ref value);
-                        // The null value array is still added to alMessage; only
-                        // ConstructRawMessage skips null entries when copying, and ReplyOutStream
-                        // does not.
+                        // The null value array is still added to alMessage; ConstructRawMessage
+                        // and ReplyOutStream skip null entries when copying.
                         alMessage.Add(format);
                         alMessage.Add(length);
                         alMessage.Add(value);
@@ -915,17 +919,20 @@ namespace Talratix.SecsToTool.Compiler
                     Array.Copy(message, index, buffLength, 0, formatLength);
                     buffLength = ReverseByte(buffLength);
 
-                    // Only one- and two-byte lengths are decoded; with three length bytes
-                    // encLength keeps the value from the previous item. The two-byte form is
-                    // signed, so lengths of 32768 and above come out negative and fail HasBytes.
+                    // One, two or three length bytes, read as an unsigned count (reversed above, so
+                    // the first is the least significant).
                     if (buffLength.Length == 1)
                     {
                         encLength = buffLength[0];
                     }
                     else if (buffLength.Length == 2)
                     {
-                        object o = BitConverter.ToInt16(buffLength, 0);
+                        object o = BitConverter.ToUInt16(buffLength, 0);
                         encLength = Convert.ToInt64(o);
+                    }
+                    else
+                    {
+                        encLength = buffLength[0] | (buffLength[1] << 8) | (buffLength[2] << 16);
                     }
                     
                     index += formatLength;
@@ -1150,6 +1157,10 @@ namespace Talratix.SecsToTool.Compiler
 
         public void ProcessTimeOutError(int transactionId, string timerId)
         {
+            lock (this)
+            {
+                _transactionRegistry.Remove(transactionId);
+            }
             SECsErrorEventArgs args = new SECsErrorEventArgs("Transaction: " + transactionId.ToString() + " Timeout [" + timerId.ToString() + "]", "IxraRex", transactionId);
             OnSECsErrorNotification(args);
         }
@@ -1216,10 +1227,13 @@ namespace Talratix.SecsToTool.Compiler
             {
                 buff = (byte[])alMessage[i];
 
-                // A null entry from a null-valued nested item makes Array.Copy throw
-                // ArgumentNullException here.
-                Array.Copy(buff, 0, data, count, buff.Length);
-                count += buff.Length;
+                // Null entries come from null-valued nested items, which add no value bytes to
+                // buffSize.
+                if (buff != null)
+                {
+                    Array.Copy(buff, 0, data, count, buff.Length);
+                    count += buff.Length;
+                }
             }
             
             
@@ -1315,11 +1329,11 @@ namespace Talratix.SecsToTool.Compiler
             RawMessage dataitems = new RawMessage(data);
             transaction.Id = dataitems.TransactionID;
             transaction.Sync = sync;
-            // The transaction is registered before it is sent, so a quick reply can always find
-            // it.
-            RegisterTransaction(transaction);
+            // A transaction that waits for a reply is registered before it is sent, so a quick
+            // reply can always find it.
             if (transaction.NeedReply)
             {
+                RegisterTransaction(transaction);
                 SECsServer.TriggerTransactionTimer(transaction.Id);
             }
 

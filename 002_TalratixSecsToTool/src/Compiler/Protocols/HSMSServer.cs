@@ -12,6 +12,7 @@ namespace Talratix.SecsToTool.Compiler.Protocols
         public Socket thisSocket;
         public RawMessage Message;
         public byte[] DataBuffer;
+        public int Received;
         public CSocketPacket(long messageLength)
         {
             DataBuffer = new byte[messageLength];
@@ -182,7 +183,7 @@ namespace Talratix.SecsToTool.Compiler.Protocols
             }
             else
             {
-                this._socketListener.Close();
+                this._socketWorker.Close();
             }
 
             Selected = false;
@@ -190,6 +191,7 @@ namespace Talratix.SecsToTool.Compiler.Protocols
             {
                 Connected = false;
             }
+            if (_connectionMode == SECsConnectionMode.Active)
                 ActivateT5(true);
         }
 
@@ -265,10 +267,13 @@ namespace Talratix.SecsToTool.Compiler.Protocols
         public void SendSECSData(RawMessage message)
         {
             if (Connected)
-            {                                
-                _socketWorker.Send(message.LengthByte);                                
-                _socketWorker.Send(message.Header);
-                _socketWorker.Send(message.Body);
+            {
+                lock (this)
+                {
+                    _socketWorker.Send(message.LengthByte);
+                    _socketWorker.Send(message.Header);
+                    _socketWorker.Send(message.Body);
+                }
             }            
         }
 
@@ -311,8 +316,11 @@ namespace Talratix.SecsToTool.Compiler.Protocols
         {
             this.myLogger.WriteOut(SMessage.Length.ToString(), GetLengthByte(_headerFormat.Length));
             this.myLogger.WriteOut(stype.ToString(), buffer);
-            _socketWorker.Send(GetLengthByte(_headerFormat.Length));
-            _socketWorker.Send(buffer);            
+            lock (this)
+            {
+                _socketWorker.Send(GetLengthByte(_headerFormat.Length));
+                _socketWorker.Send(buffer);
+            }
         }
 
         private void SendControlReqData(RawMessage message)
@@ -321,8 +329,11 @@ namespace Talratix.SecsToTool.Compiler.Protocols
             this.ActivateT6(true);
             this.myLogger.WriteOut(SMessage.Length.ToString(), GetLengthByte(_headerFormat.Length));
             this.myLogger.WriteOut(message.SECsSessionType.ToString(), message.Header);
-            _socketWorker.Send(GetLengthByte(_headerFormat.Length));
-            _socketWorker.Send(message.Header);
+            lock (this)
+            {
+                _socketWorker.Send(GetLengthByte(_headerFormat.Length));
+                _socketWorker.Send(message.Header);
+            }
             this._transactionID++;
         }
 
@@ -333,8 +344,11 @@ namespace Talratix.SecsToTool.Compiler.Protocols
 
             this.myLogger.WriteOut(SMessage.Length.ToString(), GetLengthByte(_headerFormat.Length));
             this.myLogger.WriteOut(stype.ToString(), buffer);
-            _socketWorker.Send(GetLengthByte(_headerFormat.Length));
-            _socketWorker.Send(buffer);
+            lock (this)
+            {
+                _socketWorker.Send(GetLengthByte(_headerFormat.Length));
+                _socketWorker.Send(buffer);
+            }
             this._transactionID++;
         }        
 
@@ -377,13 +391,30 @@ namespace Talratix.SecsToTool.Compiler.Protocols
                     int iRx = theSockId.thisSocket.EndReceive(asyn);
                     if (iRx > 0)
                     {
-                        Byte[] content = new Byte[iRx];
-                        Array.Copy(theSockId.DataBuffer, content, iRx);
+                        // the body may come in several parts: read on until all of it is in
+                        theSockId.Received += iRx;
+                        if (theSockId.Received < theSockId.DataBuffer.Length)
+                        {
+                            theSockId.thisSocket.BeginReceive(theSockId.DataBuffer, theSockId.Received, theSockId.DataBuffer.Length - theSockId.Received, SocketFlags.None, new AsyncCallback(this.OnBodyMessageReceived), theSockId);
+                            return;
+                        }
+                        Byte[] content = new Byte[theSockId.Received];
+                        Array.Copy(theSockId.DataBuffer, content, theSockId.Received);
                         
                         //append the message body
                         theSockId.Message.Body = content;
 
                         ProcessSECsMessage(theSockId.Message);
+
+                        // listen to the next message once this body is in
+                        this.WaitForData(theSockId.thisSocket);
+                    }
+                    else if (this.Connected)
+                    {
+                        // the equipment has closed the link
+                        this.OnSeparateRequest(null);
+                        if (_connectionMode == SECsConnectionMode.Active)
+                            this.ActivateT5(true);
                     }
                 }
             }
@@ -405,9 +436,23 @@ namespace Talratix.SecsToTool.Compiler.Protocols
                     int iRx = theSockId.thisSocket.EndReceive(asyn);
                     if (iRx > 0)
                     {
-                        Byte[] content = new Byte[iRx];
-                        Array.Copy(theSockId.DataBuffer, content, iRx);
+                        // the header may come in several parts: read on until all of it is in
+                        theSockId.Received += iRx;
+                        if (theSockId.Received < theSockId.DataBuffer.Length)
+                        {
+                            theSockId.thisSocket.BeginReceive(theSockId.DataBuffer, theSockId.Received, theSockId.DataBuffer.Length - theSockId.Received, SocketFlags.None, pfnWorkerCallBack, theSockId);
+                            return;
+                        }
+                        Byte[] content = new Byte[theSockId.Received];
+                        Array.Copy(theSockId.DataBuffer, content, theSockId.Received);
                         this.OnDataArrival(content);
+                    }
+                    else if (this.Connected)
+                    {
+                        // the equipment has closed the link
+                        this.OnSeparateRequest(null);
+                        if (_connectionMode == SECsConnectionMode.Active)
+                            this.ActivateT5(true);
                     }
                 }
             }
@@ -426,13 +471,18 @@ namespace Talratix.SecsToTool.Compiler.Protocols
         {            
             System.Collections.ArrayList messageList = this.ResolveHeaderBuffer(buffer);
 
+            bool bodyToCome = false;
             for (int i = 0; i < messageList.Count; i++)
             {
                 this.ProcessControlMessage((RawMessage)messageList[i]);
+                bodyToCome |= ((RawMessage)messageList[i]).SECsSessionType == SType.SECSDataType && ((RawMessage)messageList[i]).MessageLength > 10;
             }
 
-            // listen to more data
-            this.WaitForData(_socketWorker);
+            // listen to more data; while a body is read, OnBodyMessageReceived listens on after it
+            if (!bodyToCome)
+            {
+                this.WaitForData(_socketWorker);
+            }
         }
 
         private void ProcessSECsMessage(RawMessage secsMessage)
@@ -469,8 +519,11 @@ namespace Talratix.SecsToTool.Compiler.Protocols
                     this.OnLinktestResponse(secsMessage);
                     break;
 
-                case SType.SeparateReq:
                 case SType.SelectReq:
+                    this.OnSelectRequest(secsMessage);
+                    break;
+
+                case SType.SeparateReq:
                 case SType.DeselectReq:
                 case SType.DeselectRsp:
                 case SType.RejectReq:                    
@@ -501,6 +554,7 @@ namespace Talratix.SecsToTool.Compiler.Protocols
             {
                 this.T6.Enabled = false;
             }
+            this._socketWorker.Close();
         }
 
 
@@ -524,6 +578,7 @@ namespace Talratix.SecsToTool.Compiler.Protocols
             try
             {
                 this._socketWorker = this._socketListener.EndAccept(asyn);
+                this._socketListener.BeginAccept(new AsyncCallback(OnClientConnect), null);
                 this.WaitForData(this._socketWorker);
             }
             catch (ObjectDisposedException)
@@ -532,7 +587,7 @@ namespace Talratix.SecsToTool.Compiler.Protocols
             }
             catch (SocketException se)
             {
-                throw new ApplicationException(se.Message);
+                System.Diagnostics.Trace.WriteLine(se.Message);
             }
         }
 
@@ -607,6 +662,14 @@ namespace Talratix.SecsToTool.Compiler.Protocols
             byte[] headerByte = message.Header;
             headerByte[5] = (byte) SType.LinktestRsp;
             this.SendControlRspData(headerByte, SType.LinktestRsp);            
+        }
+
+        private void OnSelectRequest(RawMessage message)
+        {
+            byte[] headerByte = message.Header;
+            headerByte[5] = (byte) SType.SelectRsp;
+            this.SendControlRspData(headerByte, SType.SelectRsp);
+            this.OnSelectResponse(message);
         }
 
         private void OnSelectResponse(RawMessage secsMessage)

@@ -35,7 +35,7 @@ namespace Talratix.SecsToTool.Compiler.TransactionManager
 		#region Constructor
 		public T3Manager(Common.Interfaces.ITransaction pTransaction, int timeoutInterval)
 		{
-			_t3Registry = new Hashtable();
+			_t3Registry = Hashtable.Synchronized(new Hashtable());
 			this._timeoutInterval = timeoutInterval;
 			this._pTransaction = pTransaction;
 		}

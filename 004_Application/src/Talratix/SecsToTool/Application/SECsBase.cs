@@ -408,28 +408,29 @@ namespace Talratix.SecsToTool.Application
             secMsg.DataItem["TIME"].Format = SECsFormat.ASCII;
 
             StringBuilder timeBuilder = new StringBuilder();
+            DateTime now = DateTime.Now;
 
             // The yyyymmddhhmmsscc form is yyyyMMddHHmmss followed by "00", which is 16 characters. The other
-            // form is yyMMddHHmmss, which is 12 characters. Each part reads DateTime.Now
-            // separately, in local time.
+            // form is yyMMddHHmmss, which is 12 characters. All parts come from one reading of
+            // DateTime.Now, in local time.
             if (EquipmentModel.Clock.timeFormat == TimeFormatType.yyyymmddhhmmsscc)
             {
-                timeBuilder.Append(DateTime.Now.ToString("yyyy"));
-                timeBuilder.Append(DateTime.Now.ToString("MM"));
-                timeBuilder.Append(DateTime.Now.ToString("dd"));
-                timeBuilder.Append(DateTime.Now.ToString("HH"));
-                timeBuilder.Append(DateTime.Now.ToString("mm"));
-                timeBuilder.Append(DateTime.Now.ToString("ss"));
+                timeBuilder.Append(now.ToString("yyyy"));
+                timeBuilder.Append(now.ToString("MM"));
+                timeBuilder.Append(now.ToString("dd"));
+                timeBuilder.Append(now.ToString("HH"));
+                timeBuilder.Append(now.ToString("mm"));
+                timeBuilder.Append(now.ToString("ss"));
                 timeBuilder.Append("00");
             }
             else
             {
-                timeBuilder.Append(DateTime.Now.ToString("yy"));
-                timeBuilder.Append(DateTime.Now.ToString("MM"));
-                timeBuilder.Append(DateTime.Now.ToString("dd"));
-                timeBuilder.Append(DateTime.Now.ToString("HH"));
-                timeBuilder.Append(DateTime.Now.ToString("mm"));
-                timeBuilder.Append(DateTime.Now.ToString("ss"));
+                timeBuilder.Append(now.ToString("yy"));
+                timeBuilder.Append(now.ToString("MM"));
+                timeBuilder.Append(now.ToString("dd"));
+                timeBuilder.Append(now.ToString("HH"));
+                timeBuilder.Append(now.ToString("mm"));
+                timeBuilder.Append(now.ToString("ss"));
             }
             secMsg.DataItem["TIME"].Value = timeBuilder.ToString();
             transaction.Secondary = secMsg;

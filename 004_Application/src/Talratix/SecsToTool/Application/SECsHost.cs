@@ -425,7 +425,7 @@ namespace Talratix.SecsToTool.Application
 			SECsMessage eventArg = new SECsMessage();
 			eventArg.Stream = 1;
 			eventArg.Function = 12;
-			if(transaction.Secondary.DataItem.Count != 1 && transaction.Secondary.DataItem[0].Count != 2)
+			if(transaction.Secondary.DataItem.Count != 1)
 			{
 				base.InvalidSecsStructure(1,12);
 				return;
@@ -745,27 +745,28 @@ namespace Talratix.SecsToTool.Application
 			refItem.Add("TIME");
 			refItem["TIME"].Format = SECsFormat.ASCII;
 			StringBuilder dateTime = new StringBuilder();
+			DateTime now = DateTime.Now;
 			// yyyymmddhhmmsscc selects the 16-character form yyyyMMddHHmmss followed by "00" for hundredths.
 			// Any other setting gives the 12-character form yyMMddHHmmss. HH is the 24-hour clock
 			// in both forms.
 			if(this.EquipmentModel.Clock.timeFormat == TimeFormatType.yyyymmddhhmmsscc)
 			{
-				dateTime.Append(DateTime.Now.ToString("yyyy"));
-				dateTime.Append(DateTime.Now.ToString("MM"));
-				dateTime.Append(DateTime.Now.ToString("dd"));
-				dateTime.Append(DateTime.Now.ToString("HH"));
-				dateTime.Append(DateTime.Now.ToString("mm"));
-				dateTime.Append(DateTime.Now.ToString("ss"));
+				dateTime.Append(now.ToString("yyyy"));
+				dateTime.Append(now.ToString("MM"));
+				dateTime.Append(now.ToString("dd"));
+				dateTime.Append(now.ToString("HH"));
+				dateTime.Append(now.ToString("mm"));
+				dateTime.Append(now.ToString("ss"));
 				dateTime.Append("00");
 			}
 			else
 			{
-				dateTime.Append(DateTime.Now.ToString("yy"));
-				dateTime.Append(DateTime.Now.ToString("MM"));
-				dateTime.Append(DateTime.Now.ToString("dd"));
-				dateTime.Append(DateTime.Now.ToString("HH"));
-				dateTime.Append(DateTime.Now.ToString("mm"));
-				dateTime.Append(DateTime.Now.ToString("ss"));
+				dateTime.Append(now.ToString("yy"));
+				dateTime.Append(now.ToString("MM"));
+				dateTime.Append(now.ToString("dd"));
+				dateTime.Append(now.ToString("HH"));
+				dateTime.Append(now.ToString("mm"));
+				dateTime.Append(now.ToString("ss"));
 			}
 			refItem["TIME"].Value = dateTime.ToString();
 			base.ProcessOutStream(transaction);

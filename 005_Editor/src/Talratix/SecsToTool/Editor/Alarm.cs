@@ -295,11 +295,12 @@ namespace Talratix.SecsToTool.Editor
 		}
 
 		private void treeReport_MouseDown(object sender, MouseEventArgs e) {
-			TreeNode node = this.treeReport.SelectedNode;
+			TreeNode node = this.treeReport.GetNodeAt(e.X, e.Y);
 
-			if(e.Button == MouseButtons.Right) {
-				// The menu follows the selected node: Add only on the root, Delete only on an
-				// alarm, and nothing for other tags.
+			if(e.Button == MouseButtons.Right && node != null) {
+				// The clicked node is selected and the menu follows it: Add only on the root,
+				// Delete only on an alarm, and nothing for other tags.
+				this.treeReport.SelectedNode = node;
 				switch (node.Tag.ToString()) {
 					case "Root":
 						this.ctxAlarm.MenuItems[0].Enabled = true;

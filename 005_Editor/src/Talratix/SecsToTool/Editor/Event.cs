@@ -340,6 +340,8 @@ namespace Talratix.SecsToTool.Editor {
 
 		private void InitMenu()
 		{
+			if (this.ctxReport != null)
+				this.ctxReport.Dispose();
 			this.ctxReport = new System.Windows.Forms.ContextMenu();
 			this.mnuAdd = new System.Windows.Forms.MenuItem();
 			this.mnuAddEvent = new System.Windows.Forms.MenuItem();
@@ -394,9 +396,11 @@ namespace Talratix.SecsToTool.Editor {
 
 		private void treeReport_MouseDown(object sender, MouseEventArgs e)
 		{
-			TreeNode node = this.treeReport.SelectedNode ;
-			if (e.Button == MouseButtons.Right)
+			TreeNode node = this.treeReport.GetNodeAt(e.X, e.Y);
+			if (e.Button == MouseButtons.Right && node != null)
 			{
+				// The clicked node is selected, so the menu and its actions follow it.
+				this.treeReport.SelectedNode = node;
 				// The root tag is the string "Root", while other nodes hold model objects whose
 				// ToString text is compared to the full type name.
 				if (node.Tag.ToString() == "Root")

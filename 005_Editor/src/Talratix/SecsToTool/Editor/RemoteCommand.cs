@@ -382,12 +382,12 @@ namespace Talratix.SecsToTool.Editor
 
 		private void treeCommand_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			// The menu is chosen from the currently selected node, not the node under the mouse,
-			// so a right-click acts on the last selected node.
-			TreeNode currNode = treeCommand.SelectedNode;
+			// The node under the mouse is selected, so the menu and its actions follow it.
+			TreeNode currNode = treeCommand.GetNodeAt(e.X, e.Y);
 
-			if (e.Button == MouseButtons.Right)
+			if (e.Button == MouseButtons.Right && currNode != null)
 			{
+				treeCommand.SelectedNode = currNode;
 				// Node tags are compared by ToString(): the two group nodes carry the literal
 				// strings "S2F21" and "S2F41", while item nodes carry model objects whose ToString
 				// is matched against full type names. Renaming those ComponentModel types or

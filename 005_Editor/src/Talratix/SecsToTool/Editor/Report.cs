@@ -373,6 +373,8 @@ namespace Talratix.SecsToTool.Editor
 		/// </summary>
 		private void InitMenu()
 		{
+			if( this.ctxReport != null )
+				this.ctxReport.Dispose();
 			this.ctxReport = new System.Windows.Forms.ContextMenu();
 			this.mnuAdd = new System.Windows.Forms.MenuItem();
 			this.mnuAddReport = new System.Windows.Forms.MenuItem();
@@ -431,6 +433,7 @@ namespace Talratix.SecsToTool.Editor
 			InitEquipmentConstantsMenu();
 			InitStatusVariableMenu();
 			InitDataVariableMenu();
+			this.ResumeLayout(false);
 		}
 
 		private void InitStatusVariableMenu()
@@ -590,12 +593,11 @@ namespace Talratix.SecsToTool.Editor
 
 		private void treeReport_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			TreeNode parent = treeReport.SelectedNode;
-			if( e.Button == System.Windows.Forms.MouseButtons.Right )
+			TreeNode parent = treeReport.GetNodeAt( e.X, e.Y );
+			if( e.Button == System.Windows.Forms.MouseButtons.Right && parent != null )
 			{
-				// The menu entry is chosen by the selected node, not the node under the cursor, so
-				// a right-click acts on whatever was last selected; SelectedNode is null until a
-				// node has been selected.
+				// The node under the cursor is selected, so the menu and its actions follow it.
+				treeReport.SelectedNode = parent;
 				switch( parent.Tag.ToString() )
 				{
 					case "Root":

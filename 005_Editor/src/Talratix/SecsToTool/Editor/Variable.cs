@@ -379,16 +379,17 @@ namespace Talratix.SecsToTool.Editor
 		}
 
 		/// <summary>
-		/// Builds the context menu for the selected node. It uses SelectedNode, not the node under
-		/// the cursor, so a right-click acts on whatever was selected before. The Add submenu is
-		/// cleared on every mouse press and refilled with the one item that fits the node kind.
+		/// Builds the context menu for the node under the cursor, which a right-click selects. The
+		/// Add submenu is cleared on every mouse press and refilled with the one item that fits
+		/// the node kind.
 		/// </summary>
 		private void treeCommand_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			TreeNode x = treeCommand.SelectedNode;
+			TreeNode x = treeCommand.GetNodeAt(e.X, e.Y);
 			mnuAdd.MenuItems.Clear();
-			if (e.Button == MouseButtons.Right)
+			if (e.Button == MouseButtons.Right && x != null)
 			{
+				treeCommand.SelectedNode = x;
 				// Category nodes carry the strings "SV", "EC" and "DV" as Tag. Variable and
 				// mapping nodes carry the model objects themselves, so those cases match on the
 				// full type name that Tag.ToString() returns for them.
