@@ -14,7 +14,7 @@ using Xunit;
 namespace Talratix.SecsToTool.Tests
 {
     /// <summary>
-    /// Jobs 14 to 20: the model builder's wizard, driven through its buttons, the steps' menu
+    /// The model builder's wizard, driven through its buttons, the steps' menu
     /// items and the rows of the PropertyBag each step gives its grid.
     /// </summary>
     public class EditorTests

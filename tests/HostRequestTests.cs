@@ -9,7 +9,7 @@ using static Talratix.SecsToTool.Tests.Support;
 namespace Talratix.SecsToTool.Tests
 {
     /// <summary>
-    /// Jobs 4 to 10: each request's primary as the equipment receives it, and its decoded reply.
+    /// Each request's primary as the equipment receives it, and its decoded reply.
     /// </summary>
     public class HostRequestTests
     {
@@ -228,7 +228,7 @@ namespace Talratix.SecsToTool.Tests
     }
 
     /// <summary>
-    /// Job 12: the error paths, as the code reports them.
+    /// The error paths, as the code reports them.
     /// </summary>
     public class ErrorTests
     {

@@ -13,7 +13,7 @@ using Compiler = Talratix.SecsToTool.Compiler;
 namespace Talratix.SecsToTool.Tests
 {
     /// <summary>
-    /// Job 2: the HSMS link, against the equipment stand-in on loopback.
+    /// The HSMS link, against the equipment stand-in on loopback.
     /// </summary>
     public class LinkTests
     {
@@ -223,7 +223,7 @@ namespace Talratix.SecsToTool.Tests
     }
 
     /// <summary>
-    /// Job 3: the stream 1 requests and their decoded replies.
+    /// The stream 1 requests and their decoded replies.
     /// </summary>
     public class StreamOneTests
     {
@@ -316,7 +316,7 @@ namespace Talratix.SecsToTool.Tests
     }
 
     /// <summary>
-    /// Job 11: what the equipment starts, and the host's answers.
+    /// What the equipment starts, and the host's answers.
     /// </summary>
     public class EquipmentStartsTests
     {
@@ -396,7 +396,7 @@ namespace Talratix.SecsToTool.Tests
     }
 
     /// <summary>
-    /// Job 13: the SECS byte log and the SML log, when the model's Logger enables them.
+    /// The SECS byte log and the SML log, when the model's Logger enables them.
     /// </summary>
     public class LogTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace Talratix.SecsToTool.Tests
 {
     /// <summary>
-    /// Job 1: Initialize reads the model, warns in unlicensed mode, refuses licences and bad files.
+    /// Initialize reads the model, warns in unlicensed mode, refuses licences and bad files.
     /// </summary>
     public class ModelTests
     {
