@@ -74,7 +74,7 @@ namespace Talratix.SecsToTool.Compiler
             byte[] header = new byte[10];
             byte[] body = new byte[this.rawBuffer.Length - header.Length - lengthbyte.Length];             
 
-            byte[] deviceID = new byte[4];
+            byte[] systemBytes = new byte[4];
             byte[] messageLength = new byte[4];
             
             Array.Copy (rawBuffer, lengthbyte, lengthbyte.Length);
@@ -86,16 +86,15 @@ namespace Talratix.SecsToTool.Compiler
             }
 
             _lengthByte = lengthbyte;
-            Array.Copy(_lengthByte, 2, messageLength, 0, 2);
             messageLength = ReverseByte(_lengthByte);
 
             _header = header;
             _body = body;
 
             // the four system bytes carry the transaction id
-            Array.Copy(_header, 6, deviceID, 0, 4);
-            deviceID = ReverseByte(deviceID);
-            _transactionID = BitConverter.ToInt32(deviceID, 0);
+            Array.Copy(_header, 6, systemBytes, 0, 4);
+            systemBytes = ReverseByte(systemBytes);
+            _transactionID = BitConverter.ToInt32(systemBytes, 0);
 
             _messageLength = BitConverter.ToInt32(messageLength, 0);
 
@@ -104,14 +103,14 @@ namespace Talratix.SecsToTool.Compiler
 
         private byte[] ReverseByte(byte[] buffer)
         {
-            byte[] transactionID = new byte[buffer.Length];
+            byte[] reversed = new byte[buffer.Length];
 
             for (int i = 0; i < buffer.Length; i++)
             {
-                transactionID[i] = buffer[buffer.Length - i - 1];
+                reversed[i] = buffer[buffer.Length - i - 1];
             }
 
-            return transactionID;
+            return reversed;
         }
     }
 }

@@ -198,7 +198,6 @@ namespace Talratix.SecsToTool.Compiler
         /// </summary>
         private void GetDataItemValue(SECsItem item, ref byte[] itemFormat, ref byte[] itemLength, ref byte[] itemValue)
         {
-            byte[] format;
             byte[] buffFormat = null;
             byte[] value = null;
             byte[] length;
@@ -213,7 +212,6 @@ namespace Talratix.SecsToTool.Compiler
                     buffFormat = new byte[] { 0x21 };
                     itemFormat = buffFormat;
                     value = (byte[])item.Value ?? new byte[0];
-                    itemValue = new byte[value.Length];
                     itemValue = value;
                     break;
                 case SECsFormat.BOOLEAN:
@@ -313,8 +311,7 @@ namespace Talratix.SecsToTool.Compiler
 
                 byte[] buffLength = new byte[last];
                 Array.Copy(length, 0, buffLength, 0, last);
-                itemLength = buffLength;
-                itemLength = ReverseByte(itemLength);
+                itemLength = ReverseByte(buffLength);
 
                 // BitArray index 0 is the byte's least significant bit, so bits 0 and 1 are the
                 // length-byte count: 10 means two bytes, 11 means three.
@@ -332,17 +329,12 @@ namespace Talratix.SecsToTool.Compiler
 
                 // AssembleBits reads all eight bits most significant first, and Bits turns that
                 // string back into the byte.
-                Bits bits1 = new Bits(AssembleBits(bits, 0, 8));
-                byte[] buffFormat1 = new byte[] { (byte)bits1.ToInt() };
-                format = buffFormat1;
-                itemFormat = format;
+                itemFormat = new byte[] { (byte)new Bits(AssembleBits(bits, 0, 8)).ToInt() };
             }
             else
             {
                 itemValue = null;
-                byte[] buffLength = new byte[] { 0x00 };
-                length = buffLength;
-                itemLength = length;
+                itemLength = new byte[] { 0x00 };
             }
 
             //change the item value in event of identifier
@@ -376,8 +368,7 @@ namespace Talratix.SecsToTool.Compiler
      
             if (wait)
             {
-                int stream = header[2] - 128;
-                streamID = stream;
+                streamID = header[2] - 128;
             }
             else
             {
@@ -469,8 +460,8 @@ namespace Talratix.SecsToTool.Compiler
             BitArray bits = new BitArray(buff);
 
             //get the format length....bottom 2 bits give the number of length bytes.
-            string bits1 = AssembleBits(bits, 6, 8);
-            switch (bits1)
+            string lengthBits = AssembleBits(bits, 6, 8);
+            switch (lengthBits)
             {
                 case "01":
                     formatLength = 1;
@@ -484,10 +475,10 @@ namespace Talratix.SecsToTool.Compiler
             }
 
             //get the format code....cut off 2bits; upper six are significant.
-            string bits2 = AssembleBits(bits, 0, 6);
+            string formatBits = AssembleBits(bits, 0, 6);
             SECsFormat format = SECsFormat.UNKNOWN;
 
-            switch (bits2)
+            switch (formatBits)
             {
                 case "000000":
                     format = SECsFormat.LIST;// List
@@ -609,9 +600,9 @@ namespace Talratix.SecsToTool.Compiler
                         }
                         else if (item[i].Format == SECsFormat.BINARY)
                         {
-                            byte[] value1 = (byte[])item[i].Value;
+                            byte[] bytes = (byte[])item[i].Value;
                             smlLogger.WriteLine("<" + GetFormatAbbrv(item[i].Format) +
-                                "[" + value1.Length + "] " + BitConverter.ToString(value1).Replace("-", " ") + ">");
+                                "[" + bytes.Length + "] " + BitConverter.ToString(bytes).Replace("-", " ") + ">");
                         }
                         else
                         {
@@ -704,9 +695,9 @@ namespace Talratix.SecsToTool.Compiler
                             }
                             else if (item[i].Format == SECsFormat.BINARY)
                             {
-                                byte[] value1 = (byte[])item[i].Value;
+                                byte[] bytes = (byte[])item[i].Value;
                                 smlLogger.WriteLine("<" + GetFormatAbbrv(item[i].Format) +
-                                    "[" + value1.Length + "] " + BitConverter.ToString(value1).Replace("-", " ") + ">");
+                                    "[" + bytes.Length + "] " + BitConverter.ToString(bytes).Replace("-", " ") + ">");
                             }
                             else
                             {
@@ -771,7 +762,7 @@ namespace Talratix.SecsToTool.Compiler
                     {
                         return;
                     }
-                    length = (int)buffMessage[total];
+                    length = buffMessage[total];
                     // A top-level empty list ends parsing of the whole body.
                     if (length == 0)
                     {
@@ -801,7 +792,7 @@ namespace Talratix.SecsToTool.Compiler
                     {
                         return;
                     }
-                    length = (int)buffMessage[total];
+                    length = buffMessage[total];
                     total += 1;
                     if (!HasBytes(buffMessage, total, length))
                     {
@@ -823,8 +814,7 @@ namespace Talratix.SecsToTool.Compiler
                     {
                         if (buffValue.Length == 1)
                         {
-                            byte buff = buffValue[0];
-                            item.Value = buff;
+                            item.Value = buffValue[0];
                         }
                         else
                         {
@@ -884,7 +874,7 @@ namespace Talratix.SecsToTool.Compiler
                     {
                         return;
                     }
-                    encLength = (int)message[index];
+                    encLength = message[index];
                     index += 1;
                     smlLogger.WriteLine("<L[" + encLength.ToString() + "]");
                     smlLogger.Indent();
@@ -927,8 +917,7 @@ namespace Talratix.SecsToTool.Compiler
                     }
                     else if (buffLength.Length == 2)
                     {
-                        object o = BitConverter.ToUInt16(buffLength, 0);
-                        encLength = Convert.ToInt64(o);
+                        encLength = BitConverter.ToUInt16(buffLength, 0);
                     }
                     else
                     {
@@ -957,8 +946,7 @@ namespace Talratix.SecsToTool.Compiler
                     {
                         if (buffValue.Length == 1)
                         {
-                            byte buff = buffValue[0];
-                            buffItem.Value = buff;
+                            buffItem.Value = buffValue[0];
                         }
                         else
                         {
@@ -1014,8 +1002,8 @@ namespace Talratix.SecsToTool.Compiler
         
         private void AbortTransaction()
         {
-            SECsErrorEventArgs args1 = new SECsErrorEventArgs("Transaction Aborted");
-            OnSECsErrorNotification(args1);
+            SECsErrorEventArgs args = new SECsErrorEventArgs("Transaction Aborted");
+            OnSECsErrorNotification(args);
         }
 
         /// <summary>
@@ -1161,7 +1149,7 @@ namespace Talratix.SecsToTool.Compiler
             {
                 _transactionRegistry.Remove(transactionId);
             }
-            SECsErrorEventArgs args = new SECsErrorEventArgs("Transaction: " + transactionId.ToString() + " Timeout [" + timerId.ToString() + "]", "IxraRex", transactionId);
+            SECsErrorEventArgs args = new SECsErrorEventArgs("Transaction: " + transactionId.ToString() + " Timeout [" + timerId + "]", "IxraRex", transactionId);
             OnSECsErrorNotification(args);
         }
 
@@ -1237,19 +1225,19 @@ namespace Talratix.SecsToTool.Compiler
             }
             
             
-            RawMessage dataitems = new RawMessage(data);
+            RawMessage rawMessage = new RawMessage(data);
             // The id is read back from the built frame, so it is the same as the one passed in.
-            transaction.Id = dataitems.TransactionID;
-            myLogger.WriteOut("Length", dataitems.LengthByte);
-            myLogger.WriteOut("Header", dataitems.Header);
-            if (dataitems.Body.Length > 0)
+            transaction.Id = rawMessage.TransactionID;
+            myLogger.WriteOut("Length", rawMessage.LengthByte);
+            myLogger.WriteOut("Header", rawMessage.Header);
+            if (rawMessage.Body.Length > 0)
             {
-                myLogger.WriteOut("Data", dataitems.Body);
+                myLogger.WriteOut("Data", rawMessage.Body);
             }
 
             if (SECsServer.IsConnected())
             {
-                SECsServer.SendSECSData(dataitems);       
+                SECsServer.SendSECSData(rawMessage);       
             }
             else
             {
@@ -1326,8 +1314,8 @@ namespace Talratix.SecsToTool.Compiler
                 }
             }
 
-            RawMessage dataitems = new RawMessage(data);
-            transaction.Id = dataitems.TransactionID;
+            RawMessage rawMessage = new RawMessage(data);
+            transaction.Id = rawMessage.TransactionID;
             transaction.Sync = sync;
             // A transaction that waits for a reply is registered before it is sent, so a quick
             // reply can always find it.
@@ -1337,14 +1325,14 @@ namespace Talratix.SecsToTool.Compiler
                 SECsServer.TriggerTransactionTimer(transaction.Id);
             }
 
-            myLogger.WriteOut("Length", dataitems.LengthByte);
-            myLogger.WriteOut("Header", dataitems.Header);
-            if (dataitems.Body.Length > 0)
+            myLogger.WriteOut("Length", rawMessage.LengthByte);
+            myLogger.WriteOut("Header", rawMessage.Header);
+            if (rawMessage.Body.Length > 0)
             {
-                myLogger.WriteOut("Data", dataitems.Body);
+                myLogger.WriteOut("Data", rawMessage.Body);
             }
 
-            return dataitems;
+            return rawMessage;
         }
 
         /// <summary>
@@ -1354,8 +1342,8 @@ namespace Talratix.SecsToTool.Compiler
         {
             if (SECsServer.IsConnected())
             {
-                RawMessage dataitems = this.ConstructRawMessage(transaction, false);
-                SECsServer.SendSECSData(dataitems);
+                RawMessage rawMessage = this.ConstructRawMessage(transaction, false);
+                SECsServer.SendSECSData(rawMessage);
             }
             else
             {
@@ -1382,18 +1370,18 @@ namespace Talratix.SecsToTool.Compiler
         {
             if (SECsServer.IsConnected())
             {
-                RawMessage dataitems = this.ConstructRawMessage(transaction, true);
-                this.SECsServer.SendSECSData(dataitems);
+                RawMessage rawMessage = this.ConstructRawMessage(transaction, true);
+                this.SECsServer.SendSECSData(rawMessage);
 
                 DateTime end = DateTime.Now.AddSeconds(waitSeconds);
-                while (!_secondaryRegistry.ContainsKey(dataitems.TransactionID) && DateTime.Now < end)
+                while (!_secondaryRegistry.ContainsKey(rawMessage.TransactionID) && DateTime.Now < end)
                 {
                     Thread.Sleep(20);
                 }
-                SECsMessage secondaryMessage = (SECsMessage)_secondaryRegistry[dataitems.TransactionID];
+                SECsMessage secondaryMessage = (SECsMessage)_secondaryRegistry[rawMessage.TransactionID];
                 if (secondaryMessage != null)
                 {
-                    _secondaryRegistry.Remove(dataitems.TransactionID);
+                    _secondaryRegistry.Remove(rawMessage.TransactionID);
                 }
 
                 return secondaryMessage;

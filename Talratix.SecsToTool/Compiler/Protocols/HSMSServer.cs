@@ -222,9 +222,8 @@ namespace Talratix.SecsToTool.Compiler.Protocols
 
         public void OpenConnection()
         {
-            _socketSender = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             IPHostEntry iph = Dns.Resolve(this._properties.IPAddressRemote);
-            IPAddress ip = (IPAddress) iph.AddressList[0];
+            IPAddress ip = iph.AddressList[0];
 
             IPEndPoint ipEndPoint = new IPEndPoint(ip, this._properties.TCPPortRemote);
             
@@ -699,14 +698,14 @@ namespace Talratix.SecsToTool.Compiler.Protocols
         private byte[] GetLengthByte(int size)
         {
             byte[] lengthByte = BitConverter.GetBytes(size);
-            byte[] lengthByte2 = new byte[lengthByte.Length];
+            byte[] reversed = new byte[lengthByte.Length];
 
             for (int i = 0; i < lengthByte.Length; i++)
             {
-                lengthByte2[i] = lengthByte[lengthByte.Length - i - 1];
+                reversed[i] = lengthByte[lengthByte.Length - i - 1];
             }
 
-            return lengthByte2;
+            return reversed;
         }
 
         private System.Collections.ArrayList ResolveHeaderBuffer(byte[] buffer)
@@ -772,14 +771,14 @@ namespace Talratix.SecsToTool.Compiler.Protocols
 
         private byte[] ReverseByte(byte[] buffer)
         {
-            byte[] transactionID = new byte[buffer.Length];
+            byte[] reversed = new byte[buffer.Length];
 
             for (int i = 0; i < buffer.Length; i++)
             {                
-                transactionID[i] = buffer[buffer.Length - i - 1];
+                reversed[i] = buffer[buffer.Length - i - 1];
             }
 
-            return transactionID;
+            return reversed;
         }
 
         /// <summary>

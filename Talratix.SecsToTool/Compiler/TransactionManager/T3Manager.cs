@@ -68,9 +68,9 @@ namespace Talratix.SecsToTool.Compiler.TransactionManager
 			timer.Enabled = false;
 			timer.Stop();
 
-			_t3Registry.Remove((int)timer.TransactionID);
+			_t3Registry.Remove(timer.TransactionID);
 
-            this._pTransaction.TimeOut((int)timer.TransactionID, "T3");
+            this._pTransaction.TimeOut(timer.TransactionID, "T3");
 		}		
 	}
 }
