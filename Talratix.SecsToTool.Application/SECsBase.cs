@@ -357,7 +357,7 @@ namespace Talratix.SecsToTool.Application
 				// Only S2F17 is answered here. Other primary messages are ignored unless a derived
 				// class overrides this.
 				case "S2F17":
-					S2F17Request(e.Transaction as SECsTransaction);
+					S2F17Request(e.Transaction);
 					break;
 			}
 		}
@@ -368,13 +368,13 @@ namespace Talratix.SecsToTool.Application
 			switch(e.EventName)
 			{
 				case "S2F18":
-					S2F17Reply(e.Transaction as SECsTransaction);
+					S2F17Reply(e.Transaction);
 					break;
 				case "S7F4":
-					S7F3Reply(e.Transaction as SECsTransaction);
+					S7F3Reply(e.Transaction);
 					break;
 				case "S7F6":
-					S7F5Reply(e.Transaction as SECsTransaction);
+					S7F5Reply(e.Transaction);
 					break;
 			}
 
@@ -447,15 +447,15 @@ namespace Talratix.SecsToTool.Application
                 InvalidSecsStructure(2, 18);
                 return;
             }
-            SECsMessage sECsMessage = new SECsMessage();
-            sECsMessage.Stream = 2;
-            sECsMessage.Function = 18;
-            sECsMessage.DataItem.Add("TIME");
-            sECsMessage.DataItem["TIME"].Format = SECsFormat.ASCII;
+            SECsMessage reply = new SECsMessage();
+            reply.Stream = 2;
+            reply.Function = 18;
+            reply.DataItem.Add("TIME");
+            reply.DataItem["TIME"].Format = SECsFormat.ASCII;
             // GetItemValue returns null for a null item, so a missing value gives a null TIME
             // rather than an exception.
-            sECsMessage.DataItem["TIME"].Value = this.GetItemValue(transaction.Secondary.DataItem[0]);
-            transaction.Secondary = sECsMessage;
+            reply.DataItem["TIME"].Value = this.GetItemValue(transaction.Secondary.DataItem[0]);
+            transaction.Secondary = reply;
             FireSecondaryEvent(SecondaryEventType.DateTimeReply, transaction);
         }
 
@@ -519,15 +519,15 @@ namespace Talratix.SecsToTool.Application
         {
             if (transaction.Secondary.DataItem.Count == 1)
             {
-                SECsMessage sECsMessage = new SECsMessage();
-                sECsMessage.Stream = 7;
-                sECsMessage.Function = 4;
-                sECsMessage.DataItem.Add("ACKC7");
-                sECsMessage.DataItem["ACKC7"].Format = SECsFormat.Binary;
+                SECsMessage reply = new SECsMessage();
+                reply.Stream = 7;
+                reply.Function = 4;
+                reply.DataItem.Add("ACKC7");
+                reply.DataItem["ACKC7"].Format = SECsFormat.Binary;
                 // The tool's acknowledge code is re-wrapped as Binary whatever format it arrived
                 // in.
-                sECsMessage.DataItem["ACKC7"].Value = transaction.Secondary.DataItem[0].Value;
-                transaction.Secondary = sECsMessage;
+                reply.DataItem["ACKC7"].Value = transaction.Secondary.DataItem[0].Value;
+                transaction.Secondary = reply;
                 FireSecondaryEvent(SecondaryEventType.ProcessProgramSendReply, transaction);
             }
             else
@@ -537,7 +537,7 @@ namespace Talratix.SecsToTool.Application
         }
         private void S7F5Reply(SECsTransaction transaction)
         {
-            SECsMessage sECsMessage = new SECsMessage();
+            SECsMessage reply = new SECsMessage();
             // S7F6 must be one list holding exactly PPID and PPBODY. Other shapes raise an error
             // event and no data reply is raised.
             if (transaction.Secondary.DataItem.Count != 1)
@@ -550,22 +550,22 @@ namespace Talratix.SecsToTool.Application
                 InvalidSecsStructure(7, 6);
                 return;
             }
-            sECsMessage.Stream = 7;
-            sECsMessage.Function = 6;
-            sECsMessage.DataItem.Add("Ln");
-            sECsMessage.DataItem["Ln"].Format = SECsFormat.LIST;
+            reply.Stream = 7;
+            reply.Function = 6;
+            reply.DataItem.Add("Ln");
+            reply.DataItem["Ln"].Format = SECsFormat.LIST;
 
-            sECsMessage.DataItem["Ln"].Add("PPID");
+            reply.DataItem["Ln"].Add("PPID");
             // Format and value are copied as received, so the PPID format may differ from the
             // model's ppid format.
-            sECsMessage.DataItem["Ln"]["PPID"].Format = transaction.Secondary.DataItem[0][0].Format;
-            sECsMessage.DataItem["Ln"]["PPID"].Value = transaction.Secondary.DataItem[0][0].Value;
+            reply.DataItem["Ln"]["PPID"].Format = transaction.Secondary.DataItem[0][0].Format;
+            reply.DataItem["Ln"]["PPID"].Value = transaction.Secondary.DataItem[0][0].Value;
 
-            sECsMessage.DataItem["Ln"].Add("PPBODY");
-            sECsMessage.DataItem["Ln"]["PPBODY"].Format = transaction.Secondary.DataItem[0][1].Format;
-            sECsMessage.DataItem["Ln"]["PPBODY"].Value = transaction.Secondary.DataItem[0][1].Value;
+            reply.DataItem["Ln"].Add("PPBODY");
+            reply.DataItem["Ln"]["PPBODY"].Format = transaction.Secondary.DataItem[0][1].Format;
+            reply.DataItem["Ln"]["PPBODY"].Value = transaction.Secondary.DataItem[0][1].Value;
 
-            transaction.Secondary = sECsMessage;
+            transaction.Secondary = reply;
             FireSecondaryEvent(SecondaryEventType.ProcessProgramDataReply, transaction);
         }
         #endregion
@@ -581,10 +581,10 @@ namespace Talratix.SecsToTool.Application
         }
         protected SECsMessage GetSECsMessage(int streamId, int functionId)
         {
-            SECsMessage sECsMessage = new SECsMessage();
-            sECsMessage.Stream = streamId;
-            sECsMessage.Function = functionId;
-            return sECsMessage;
+            SECsMessage message = new SECsMessage();
+            message.Stream = streamId;
+            message.Function = functionId;
+            return message;
         }
         protected SECsFormat GetVariableFormat(string id, VariableType varType, string type)
         {
@@ -687,7 +687,7 @@ namespace Talratix.SecsToTool.Application
                 {
                     for (int j = 0; j < EquipmentModel.StatusVariables[i].MappingValueCollection.Count; j++)
                     {
-                        MappingValue mv = (MappingValue)EquipmentModel.StatusVariables[i].MappingValueCollection[j];
+                        MappingValue mv = EquipmentModel.StatusVariables[i].MappingValueCollection[j];
                         if (svValue == mv.toolValue)
                             return mv.logicalValue;
                     }
