@@ -168,7 +168,7 @@ namespace Talratix.SecsToTool.Editor {
 			return true ;
 		}
 
-		#region Bussiness Methods
+		#region Business Methods
 		private void InitReportTree()
 		{
 			this.treeReport.BeginUpdate();

@@ -28,7 +28,7 @@ namespace Talratix.SecsToTool.Editor
 		private long latestReportId;
 		#endregion
 
-		#region Construtors
+		#region Constructors
 
 		public Report()
 		{

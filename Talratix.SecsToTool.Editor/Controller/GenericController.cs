@@ -119,8 +119,7 @@ namespace Talratix.SecsToTool.Editor.Controller
             XmlDocument doc = new XmlDocument();
             doc.Load(this.FileName);
             SECsSerializer ss = new SECsSerializer();
-            Equipment equi= ss.Deserialize(doc.InnerXml);
-            return equi;
+            return ss.Deserialize(doc.InnerXml);
         }
 
         public Equipment GetEquipmentModel(string filename)
@@ -128,8 +127,7 @@ namespace Talratix.SecsToTool.Editor.Controller
             XmlDocument doc = new XmlDocument();
             doc.Load(filename);
             SECsSerializer ss = new SECsSerializer();
-            Equipment equi = ss.Deserialize(doc.InnerXml);
-            return equi;
+            return ss.Deserialize(doc.InnerXml);
         }
 
         /// <summary>
