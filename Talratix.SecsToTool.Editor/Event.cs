@@ -168,7 +168,7 @@ namespace Talratix.SecsToTool.Editor {
 			return true ;
 		}
 
-		#region Business Methods
+		#region Bussiness Methods
 		private void InitReportTree()
 		{
 			this.treeReport.BeginUpdate();

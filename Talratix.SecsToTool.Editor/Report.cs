@@ -28,7 +28,7 @@ namespace Talratix.SecsToTool.Editor
 		private long latestReportId;
 		#endregion
 
-		#region Constructors
+		#region Construtors
 
 		public Report()
 		{
