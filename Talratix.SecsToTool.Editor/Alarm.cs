@@ -81,7 +81,7 @@ namespace Talratix.SecsToTool.Editor
 			this.treeReport.Name = "treeReport";
 			this.treeReport.Size = new System.Drawing.Size(328, 488);
 			this.treeReport.TabIndex = 3;
-			this.treeReport.MouseDown += new System.Windows.Forms.MouseEventHandler(this.treeReport_MouseDown);
+			this.treeReport.MouseUp += new System.Windows.Forms.MouseEventHandler(this.treeReport_MouseUp);
 			this.treeReport.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeReport_AfterSelect);
 			// 
 			// tvImage
@@ -294,7 +294,7 @@ namespace Talratix.SecsToTool.Editor
 			}
 		}
 
-		private void treeReport_MouseDown(object sender, MouseEventArgs e) {
+		private void treeReport_MouseUp(object sender, MouseEventArgs e) {
 			TreeNode node = this.treeReport.GetNodeAt(e.X, e.Y);
 
 			if(e.Button == MouseButtons.Right && node != null) {

@@ -205,7 +205,7 @@ namespace Talratix.SecsToTool.Editor
 			this.treeCommand.Name = "treeCommand";
 			this.treeCommand.Size = new System.Drawing.Size(328, 488);
 			this.treeCommand.TabIndex = 2;
-			this.treeCommand.MouseDown += new System.Windows.Forms.MouseEventHandler(this.treeCommand_MouseDown);
+			this.treeCommand.MouseUp += new System.Windows.Forms.MouseEventHandler(this.treeCommand_MouseUp);
 			this.treeCommand.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeCommand_AfterSelect);
 			// 
 			// tvImage
@@ -380,7 +380,7 @@ namespace Talratix.SecsToTool.Editor
 			return true;
 		}
 
-		private void treeCommand_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void treeCommand_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// The node under the mouse is selected, so the menu and its actions follow it.
 			TreeNode currNode = treeCommand.GetNodeAt(e.X, e.Y);

@@ -82,7 +82,7 @@ namespace Talratix.SecsToTool.Editor
 			this.treeReport.Name = "treeReport";
 			this.treeReport.Size = new System.Drawing.Size(328, 488);
 			this.treeReport.TabIndex = 3;
-			this.treeReport.MouseDown += new System.Windows.Forms.MouseEventHandler(this.treeReport_MouseDown);
+			this.treeReport.MouseUp += new System.Windows.Forms.MouseEventHandler(this.treeReport_MouseUp);
 			this.treeReport.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeReport_AfterSelect);
 			// 
 			// tvImage
@@ -591,7 +591,7 @@ namespace Talratix.SecsToTool.Editor
 			}
 		}
 
-		private void treeReport_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void treeReport_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			TreeNode parent = treeReport.GetNodeAt( e.X, e.Y );
 			if( e.Button == System.Windows.Forms.MouseButtons.Right && parent != null )

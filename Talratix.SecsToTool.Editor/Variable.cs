@@ -97,7 +97,7 @@ namespace Talratix.SecsToTool.Editor
 			this.treeCommand.Name = "treeCommand";
 			this.treeCommand.Size = new System.Drawing.Size(328, 488);
 			this.treeCommand.TabIndex = 3;
-			this.treeCommand.MouseDown += new System.Windows.Forms.MouseEventHandler(this.treeCommand_MouseDown);
+			this.treeCommand.MouseUp += new System.Windows.Forms.MouseEventHandler(this.treeCommand_MouseUp);
 			this.treeCommand.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeCommand_AfterSelect);
 			// 
 			// tvImage
@@ -380,10 +380,10 @@ namespace Talratix.SecsToTool.Editor
 
 		/// <summary>
 		/// Builds the context menu for the node under the cursor, which a right-click selects. The
-		/// Add submenu is cleared on every mouse press and refilled with the one item that fits
+		/// Add submenu is cleared on every mouse release and refilled with the one item that fits
 		/// the node kind.
 		/// </summary>
-		private void treeCommand_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void treeCommand_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			TreeNode x = treeCommand.GetNodeAt(e.X, e.Y);
 			mnuAdd.MenuItems.Clear();

@@ -30,11 +30,13 @@ namespace Talratix.SecsToTool.Tests
         }
 
         /// <summary>
-        /// Presses the right mouse button on the node, as a user does to open the step's menu, and
-        /// closes that menu (through Mono's menu tracker) once it shows.
+        /// Presses and releases the right mouse button on the node, as a user does to open the
+        /// step's menu, and closes that menu (through Mono's menu tracker) once it shows. A menu
+        /// shown on the press takes the release, as it does under the mouse.
         /// </summary>
         private static void RightClick(TreeView tree, TreeNode node)
         {
+            bool menuShown = false;
             System.Threading.TimerCallback close = delegate
             {
                 tree.BeginInvoke((MethodInvoker)delegate
@@ -44,6 +46,7 @@ namespace Talratix.SecsToTool.Tests
                         object tracker = typeof(Control).GetProperty("ActiveTracker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control, null);
                         if (tracker != null)
                         {
+                            menuShown = true;
                             tracker.GetType().GetMethod("Deactivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tracker, null);
                         }
                     }
@@ -53,6 +56,10 @@ namespace Talratix.SecsToTool.Tests
             {
                 MouseEventArgs press = new MouseEventArgs(MouseButtons.Right, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0);
                 typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { press });
+                if (!menuShown)
+                {
+                    typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { press });
+                }
             }
         }
 
@@ -317,6 +324,9 @@ namespace Talratix.SecsToTool.Tests
             tree.SelectedNode = tree.Nodes[0].Nodes[1];
             RightClick(tree, tree.Nodes[0].Nodes[0]);
             Click(step, "mnuDel");
+            // The tree takes a mouse move after the delete, away from where it was pressed.
+            MouseEventArgs move = new MouseEventArgs(MouseButtons.None, 0, tree.Width - 5, tree.Height - 5, 0);
+            typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { move });
             Assert.Equal(1, alarms.Count);
             Assert.Equal(12, alarms[0].id);
         }
